@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using System.Threading;
+
+namespace RalsaTec
+{
+    public class SessionList
+    {
+        /// <summary>
+        /// Shared by all request threads; the synchronized wrapper guards single calls, not
+        /// read-then-act sequences.
+        /// </summary>
+        public static Hashtable hsTable = Hashtable.Synchronized(new Hashtable());
+
+
+
+        public SessionList()
+        {
+            // Every construction starts another endless, non-background sweeper thread.
+            Thread thread = new Thread(new ThreadStart(sessionManage));
+            thread.Start();
+        }
+
+        private void sessionManage()
+        {
+            while (true)
+            {
+                int size = hsTable.Count;
+                if (size > 0)
+                {
+                    string[] tmpArr = new string[size];
+                    // Keys are copied first so entries can be removed while looping.
+                    hsTable.Keys.CopyTo(tmpArr, 0);
+
+                    for (int i = 0; i < size; i++)
+                    {
+                        string tmpkey = tmpArr[i];
+                        // Another thread may remove the key between the copy and this read.
+                        UserInfo model = (UserInfo)hsTable[tmpkey];
+                        TimeSpan nowTime = new TimeSpan(DateTime.Now.Ticks);
+                        TimeSpan useTime = new TimeSpan(DateTime.Parse(model.LastLoginDate.ToString()).Ticks);
+                        TimeSpan twoTimes = nowTime.Subtract(useTime).Duration();
+                        // Only the Minutes component of the gap is compared with 20.
+                        int minutes = twoTimes.Minutes;
+                        if (minutes >= 20)
+                        {
+                            hsTable.Remove(tmpkey);
+                        }
+                    }
+                }
+                System.Threading.Thread.Sleep(1000);
+            }
+        }
+    }
+}
