@@ -528,12 +528,5 @@ namespace RalsaTec
             return sqlUserQuery;
         }
 
-        /// <summary>
-        /// 转义SQL字符串常量中的单引号
-        /// </summary>
-        private static string SqlText(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
     }
 }

@@ -6,19 +6,6 @@ namespace RalsaTec
     public partial class PowerCommon
     {
         /// <summary>
-        /// Doubles every single quote so a value can sit inside a '...' SQL literal: O'Brien
-        /// becomes O''Brien. A null input comes back as null. When that null is concatenated into
-        /// the query it adds nothing, so the filter reads ofccode='' and matches only rows whose
-        /// code is empty.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            // Only the quote character is rewritten. The result is meant only for placing between
-            // single quotes, never as an unquoted identifier or number.
-            return value == null ? null : value.Replace("'", "''");
-        }
-
-        /// <summary>
         /// 录入营服中心终端查询SQL
         /// </summary>
         public static string getTelQueryForExport(string roleCode, string userAreaCode, string userIncCode, string userBusLe, string userOffice, string usercode)

@@ -1,10 +1,10 @@
 using System;
 using System.Security.Cryptography;
-using DbUtility;
+using LQ_MSEC.DbUtility;
 
 namespace RalsaTec
 {
-	public class PowerCommon
+	public partial class PowerCommon
 	{
 		/// <summary>
 		/// Doubles each single quote so the value stays inside its quoted SQL literal, e.g. O'Neil

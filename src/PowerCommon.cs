@@ -1,5 +1,5 @@
 using System;using System.Collections.Generic;using System.Linq;using System.Text;
-namespace RalsaTec{public class PowerCommon {
+namespace RalsaTec{public partial class PowerCommon {
 /// <summary>
 /// Returns company rows with state 1. The office, area and business-division roles (12 to 16) see
 /// only the company matching userIncCode. Every other role sees all companies with state 1.

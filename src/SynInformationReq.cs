@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Xml;
-using BRARAVIO.DbUtility;
+using LQ_MSEC.DbUtility;
 using WORK.INI;
 
 namespace RalsaTec
