@@ -36,6 +36,7 @@ namespace RalsaTec
             catch (Exception)
             {
                 model.UserName = "01";                                          // 请求解析异常
+                return model;
             }
 
             if (_version != Version)
