@@ -392,7 +392,7 @@ namespace RalsaTec
                 officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 ";
+                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
             }
             else if (roleCode == "14") //小区LIM
             {
@@ -403,7 +403,7 @@ namespace RalsaTec
                 officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 ";
+                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
 
             }
             else if (roleCode == "15" || roleCode == "16") //营业区LIM/营业区长
@@ -414,7 +414,7 @@ namespace RalsaTec
                 officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode in (select BusLeCode from t_b_businesssalle )";
                 officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 ";
+                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
             }
             else if (roleCode == "17" || roleCode == "1" ||roleCode == "20" || roleCode == "27")
             {
@@ -424,7 +424,7 @@ namespace RalsaTec
                 officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 ";
+                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
             }
             else if (roleCode == "12") //渠道
             {
@@ -434,7 +434,7 @@ namespace RalsaTec
                 officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 ";
+                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
             }
             else
             {
@@ -444,7 +444,7 @@ namespace RalsaTec
                 officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 ";
+                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
             }
 
             return officeQuery;

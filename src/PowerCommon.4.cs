@@ -344,9 +344,8 @@ namespace RalsaTec
                 SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSqlText(userOffice) + "'";
                 SageIng += " inner join  t_b_area td on tc.areacode=td.areacode ";
                 SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
-                // Unlike the list query, the count branches add no state filter, so disabled
-                // dealers are counted too.
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  ";
+                // Like the list query, only dealers with state '1' are counted.
+                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
             }
             else if (roleCode == "14")
             {
@@ -355,7 +354,7 @@ namespace RalsaTec
                 SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
                 SageIng += " inner join  t_b_area td on tc.areacode=td.areacode and td.areacode ='" + EscapeSqlText(userAreaCode) + "'";
                 SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  ";
+                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
 
             }
             else if (roleCode == "15" || roleCode == "16")
@@ -365,7 +364,7 @@ namespace RalsaTec
                 SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
                 SageIng += " inner join  t_b_area td on tc.areacode=td.areacode ";
                 SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode and tk.BusLeCode in (select BusLeCode from t_b_businesssalle )";
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  ";
+                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
 
             }
             else if (roleCode == "17" || roleCode == "1"||roleCode=="20"||roleCode=="27")
@@ -375,7 +374,7 @@ namespace RalsaTec
                 SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
                 SageIng += " inner join  t_b_area td on tc.areacode=td.areacode ";
                 SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  ";
+                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
             }
             else if (roleCode == "12")
             {
@@ -386,7 +385,7 @@ namespace RalsaTec
                 SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
                 // The salesperson count uses the same office join and bussicecode filter as the
                 // salesperson list branch.
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and  tb.bussicecode='" + EscapeSqlText(usercode) + "' ";
+                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and  tb.bussicecode='" + EscapeSqlText(usercode) + "' and tb.state = '1'";
 
             }
             else
@@ -396,7 +395,7 @@ namespace RalsaTec
                 SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
                 SageIng += " inner join  t_b_area td on tc.areacode=td.areacode ";
                 SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  ";
+                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
             }
 
             // The trailing "where 1=1" lets callers append the same extra conditions they add to

@@ -56,7 +56,7 @@ namespace RalsaTec
                 // The office filter sits inside the join condition, not in the WHERE clause. This
                 // lets the returned text end in "where 1=1", so callers can append " and ..."
                 // conditions.
-                strSql.Append(" inner join t_b_Office tn on tl.ofcCode=tn.ofcCode and ofccode='" + EscapeSqlValue(userOffice) + "'");
+                strSql.Append(" inner join t_b_Office tn on tm.ofcCode=tn.ofcCode and tn.ofcCode='" + EscapeSqlValue(userOffice) + "'");
                 // Ends with "where 1=1" so that every role branch returns text a caller can extend
                 // with " and <condition>", whichever branch was chosen.
                 strSql.Append("  where 1=1 ");
@@ -75,12 +75,12 @@ namespace RalsaTec
                 strSql.Append(" inner join t_b_TerminalProtocoltype tk on tj.TelPtlTypeCode=tk.TelPtlTypeCode ");
                 strSql.Append(" inner join T_b_LineTemainal tl on td.TelCode=tl.TelCode ");
                 strSql.Append(" inner join T_b_Line tm on tl.LineCode=tm.LineCode ");
-                // For this role the office is reached through the line's office code (tm.ofcCode).
-                // Roles 13 and 12 match on the line-terminal's office code (tl.ofcCode) instead.
+                // For this role, as for 13 and 12, the office is reached through the line's office
+                // code (tm.ofcCode).
                 strSql.Append(" inner join t_b_Office tn on tm.ofcCode=tn.ofcCode ");
                 // The area filter sits on the area join, so only offices whose areacode equals
                 // userAreaCode remain.
-                strSql.Append(" inner join  t_b_area to on tn.areacode=to.areacode and to.areacode='" + EscapeSqlValue(userAreaCode) + "'");
+                strSql.Append(" inner join  t_b_area ta on tn.areacode=ta.areacode and ta.areacode='" + EscapeSqlValue(userAreaCode) + "'");
                 strSql.Append("  where 1=1 ");
             }
             //管理员和代理商管理员默认查看所在商分管理以及下属区域以及局点
@@ -96,11 +96,11 @@ namespace RalsaTec
                 strSql.Append(" inner join T_b_LineTemainal tl on td.TelCode=tl.TelCode ");
                 strSql.Append(" inner join T_b_Line tm on tl.LineCode=tm.LineCode ");
                 strSql.Append(" inner join t_b_Office tn on tm.ofcCode=tn.ofcCode ");
-                strSql.Append(" inner join  t_b_area to on tn.areacode=to.areacode ");
+                strSql.Append(" inner join  t_b_area ta on tn.areacode=ta.areacode ");
                 // This branch joins through the business-branch table. A row stays only if its
                 // area has a matching BusLeCode, and no user-specific value is added to the
                 // filter.
-                strSql.Append(" inner join t_b_businesssalle tp on to.BusLeCode=tp.BusLeCode and tp.BusLeCode in (select BusLeCode from t_b_businesssalle )");
+                strSql.Append(" inner join t_b_businesssalle tp on ta.BusLeCode=tp.BusLeCode and tp.BusLeCode in (select BusLeCode from t_b_businesssalle )");
                 strSql.Append("  where 1=1  ");
             }
             //省级管理员和省级管理员查看全局
@@ -130,7 +130,7 @@ namespace RalsaTec
                 strSql.Append(" inner join T_b_LineTemainal tl on td.TelCode=tl.TelCode ");
                 strSql.Append(" inner join T_b_Line tm on tl.LineCode=tm.LineCode ");
                 // Role 12 uses the same office filter as role 13, keyed on userOffice.
-                strSql.Append(" inner join t_b_Office tn on tl.ofcCode=tn.ofcCode and ofccode='" + EscapeSqlValue(userOffice) + "'");
+                strSql.Append(" inner join t_b_Office tn on tm.ofcCode=tn.ofcCode and tn.ofcCode='" + EscapeSqlValue(userOffice) + "'");
                 strSql.Append("  where 1=1 ");
             }
             else
@@ -179,7 +179,7 @@ namespace RalsaTec
                 strSql.Append(" inner join t_b_TerminalProtocoltype tk on tj.TelPtlTypeCode=tk.TelPtlTypeCode ");
                 strSql.Append(" inner join T_b_LineTemainal tl on td.TelCode=tl.TelCode ");
                 strSql.Append(" inner join T_b_Line tm on tl.LineCode=tm.LineCode ");
-                strSql.Append(" inner join t_b_Office tn on tl.ofcCode=tn.ofcCode and ofccode='" + EscapeSqlValue(userOffice) + "'");
+                strSql.Append(" inner join t_b_Office tn on tm.ofcCode=tn.ofcCode and tn.ofcCode='" + EscapeSqlValue(userOffice) + "'");
                 strSql.Append("  where 1=1 ");
             }
            //户部商户营业商分管理员默认查看区域
@@ -198,7 +198,7 @@ namespace RalsaTec
                 strSql.Append(" inner join t_b_Office tn on tm.ofcCode=tn.ofcCode ");
                 // Same area filter as in getWorkCheckQuery, so both methods see the same rows for
                 // role 14.
-                strSql.Append(" inner join  t_b_area to on tn.areacode=to.areacode and to.areacode='" + EscapeSqlValue(userAreaCode) + "'");
+                strSql.Append(" inner join  t_b_area ta on tn.areacode=ta.areacode and ta.areacode='" + EscapeSqlValue(userAreaCode) + "'");
                 strSql.Append("  where 1=1 ");
             }
             //管理员和代理商默认查看所在商分管理以及下属区域以及局点
@@ -214,8 +214,8 @@ namespace RalsaTec
                 strSql.Append(" inner join T_b_LineTemainal tl on td.TelCode=tl.TelCode ");
                 strSql.Append(" inner join T_b_Line tm on tl.LineCode=tm.LineCode ");
                 strSql.Append(" inner join t_b_Office tn on tm.ofcCode=tn.ofcCode ");
-                strSql.Append(" inner join  t_b_area to on tn.areacode=to.areacode ");
-                strSql.Append(" inner join t_b_businesssalle tp on to.BusLeCode=tp.BusLeCode and tp.BusLeCode in (select BusLeCode from t_b_businesssalle )");
+                strSql.Append(" inner join  t_b_area ta on tn.areacode=ta.areacode ");
+                strSql.Append(" inner join t_b_businesssalle tp on ta.BusLeCode=tp.BusLeCode and tp.BusLeCode in (select BusLeCode from t_b_businesssalle )");
                 strSql.Append("  where 1=1  ");
             }
             //省级管理员和省级管理员查看全局
@@ -242,7 +242,7 @@ namespace RalsaTec
                 strSql.Append(" inner join t_b_TerminalProtocoltype tk on tj.TelPtlTypeCode=tk.TelPtlTypeCode ");
                 strSql.Append(" inner join T_b_LineTemainal tl on td.TelCode=tl.TelCode ");
                 strSql.Append(" inner join T_b_Line tm on tl.LineCode=tm.LineCode ");
-                strSql.Append(" inner join t_b_Office tn on tl.ofcCode=tn.ofcCode and ofccode='" + EscapeSqlValue(userOffice) + "'");
+                strSql.Append(" inner join t_b_Office tn on tm.ofcCode=tn.ofcCode and tn.ofcCode='" + EscapeSqlValue(userOffice) + "'");
                 strSql.Append("  where 1=1 ");
             }
             else

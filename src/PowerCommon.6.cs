@@ -70,11 +70,10 @@ namespace RalsaTec
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
-                // This branch never joins the line tables. tb.LineName is still selected, so the
-                // branch relies on tb being resolvable in the final query. Compare it with the
-                // other branches before changing the select list.
                 sql = " select row_number() over (order by tm.createdate desc) as rowindex,tm.TelCode,tp.TelTypeName,tm.TelName,tm.TelAddress,tb.LineName,d.TelPtltypeName from t_b_terminal tm ";
                 sql += " left outer join t_b_TerminalType tp on tm.TelTypeCode=tp.TelTypeCode ";
+                sql += " left outer join T_b_LineTemainal ta on tm.telcode=ta.telcode ";
+                sql += " left outer join t_b_line tb on ta.LineCode=tb.LineCode ";
                 sql += " left outer join  (SELECT  a.TelPtltypeName, b.tmnlCode \tFROM t_b_xycontent as b LEFT OUTER JOIN t_b_TerminalProtocoltype as a ON b.XyType = a.TelPtltypeCode where b.indexID in (select max(indexID) from dbo.t_b_xycontent where XyTime <= getdate() and xyEndTime >= getdate() group by  tmnlCode)) as d on tm.TelCode = d.tmnlCode where 1=1";
 
             }
@@ -95,6 +94,8 @@ namespace RalsaTec
             {
                 sql = " select row_number() over (order by tm.createdate desc) as rowindex,tm.TelCode,tp.TelTypeName,tm.TelName,tm.TelAddress,tb.LineName,d.TelPtltypeName from t_b_terminal tm ";
                 sql += " left outer join t_b_TerminalType tp on tm.TelTypeCode=tp.TelTypeCode ";
+                sql += " left outer join T_b_LineTemainal ta on tm.telcode=ta.telcode ";
+                sql += " left outer join t_b_line tb on ta.LineCode=tb.LineCode ";
                 sql += " left outer join  (SELECT  a.TelPtltypeName, b.tmnlCode \tFROM t_b_xycontent as b LEFT OUTER JOIN t_b_TerminalProtocoltype as a ON b.XyType = a.TelPtltypeCode where b.indexID in (select max(indexID) from dbo.t_b_xycontent where XyTime <= getdate() and xyEndTime >= getdate() group by  tmnlCode)) as d on tm.TelCode = d.tmnlCode where 1=1";
 
 
@@ -143,10 +144,12 @@ namespace RalsaTec
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
-                // Only the type join is kept for these roles, which matches the list query's joins
-                // apart from the protocol subquery.
+                // The type and line joins match the list query's joins apart from the protocol
+                // subquery.
                 sql = " select count(*)T_count from t_b_terminal tm ";
-                sql += " left outer join t_b_TerminalType tp on tm.TelTypeCode=tp.TelTypeCode  where 1=1";
+                sql += " left outer join t_b_TerminalType tp on tm.TelTypeCode=tp.TelTypeCode ";
+                sql += " left outer join T_b_LineTemainal ta on tm.telcode=ta.telcode ";
+                sql += " left outer join t_b_line tb on ta.LineCode=tb.LineCode where 1=1";
 
             }
             else if (roleCode == "12")
@@ -164,7 +167,9 @@ namespace RalsaTec
             {
                
                 sql = " select count(*)T_count from t_b_terminal tm ";
-                sql += " left outer join t_b_TerminalType tp on tm.TelTypeCode=tp.TelTypeCode  where 1=1";
+                sql += " left outer join t_b_TerminalType tp on tm.TelTypeCode=tp.TelTypeCode ";
+                sql += " left outer join T_b_LineTemainal ta on tm.telcode=ta.telcode ";
+                sql += " left outer join t_b_line tb on ta.LineCode=tb.LineCode where 1=1";
 
             }
             return sql;

@@ -195,8 +195,8 @@ namespace RalsaTec
 	}	
 		/// <summary>
 		/// Returns a row-level select, not an aggregate; it drops the date and profile columns of
-		/// getUserQuery but keeps its joins and filters per role. Role 18 has no branch here and
-		/// falls through to the final else, which has no role restriction.
+		/// getUserQuery but keeps its joins and filters per role. Role 18 falls through to the final
+		/// else, which restricts it to users of role 18 as getUserQuery does.
 		/// </summary>
 		public static string getCountUserQuery(string roleCode,string userAreaCode,string userIncCode, string userBusLe, string userOffice)
 	{
@@ -321,6 +321,10 @@ namespace RalsaTec
             sql += "  )one on one.usercode = a.username";
 
 			sql+="   where 1=1 and a.username!='100004'";
+			if(roleCode=="18")//礼品员级别//
+			{
+				sql+=" and a.[role]=18 ";
+			}
 		}
 		
 		// Excludes state '4' users for every role.
@@ -406,7 +410,7 @@ namespace RalsaTec
 			// photos without either never appear.
 			sql+=" inner join t_b_daily_callon c on photo.seecode=c.id";
 			// Limits photos to terminals of userOffice.
-			sql+=" inner join T_b_Terminal t on c.terminalcode=t.Telcode and t.officecode='"+SqlText(userOffice)+"'";
+			sql+=" inner join T_b_Terminal t on c.terminalcode=t.Telcode and t.ofccode='"+SqlText(userOffice)+"'";
 			// Left join, so a photo whose Phonecode matches no user still appears, with null name,
 			// area and office.
 			sql+=" left join t_b_user u on photo.Phonecode=u.username  ";
@@ -422,7 +426,7 @@ namespace RalsaTec
 			sql+=" inner join t_b_daily_callon c on photo.seecode=c.id";
 			sql+=" inner join T_b_Terminal t on c.terminalcode=t.Telcode ";
 			sql+=" left join t_b_user u on photo.Phonecode=u.username  ";
-			sql+=" left join t_b_Area  area on u.userarea=area.Areacode and area.Areacode='"+SqlText(userOffice)+"'";
+			sql+=" left join t_b_Area  area on u.userarea=area.Areacode and area.Areacode='"+SqlText(userAreaCode)+"'";
 			sql+=" left join t_b_office  o on u.useroffice = o.ofcCode";
 			sql+=" where Iflag=1";
 		}
@@ -462,7 +466,7 @@ namespace RalsaTec
 			sql+=" inner join t_b_daily_callon c on photo.seecode=c.id";
 			// Limits photos to terminals in userOffice whose businesscode equals the logged-in
 			// usercode.
-			sql+=" inner join T_b_Terminal t on c.terminalcode=t.Telcode and t.officecode='"+SqlText(userOffice)+"' and t.businesscode='"+SqlText(usercode)+"'";
+			sql+=" inner join T_b_Terminal t on c.terminalcode=t.Telcode and t.ofccode='"+SqlText(userOffice)+"' and t.businesscode='"+SqlText(usercode)+"'";
 			sql+=" left join t_b_user u on photo.Phonecode=u.username  ";
 			sql+=" left join t_b_Area  area on u.userarea=area.Areacode ";
 			sql+=" left join t_b_office  o on u.useroffice = o.ofcCode ";
@@ -503,7 +507,7 @@ namespace RalsaTec
 			sql+=@"   from dbo.T_B_Photo photo ";
 			sql+=" inner join t_b_daily_callon c on photo.seecode=c.id";
 			// Same office limit as the list query.
-			sql+=" inner join T_b_Terminal t on c.terminalcode=t.Telcode and t.officecode='"+SqlText(userOffice)+"'";
+			sql+=" inner join T_b_Terminal t on c.terminalcode=t.Telcode and t.ofccode='"+SqlText(userOffice)+"'";
 			sql+=" left join t_b_user u on photo.Phonecode=u.username  ";
 			sql+=" left join t_b_Area  area on u.userarea=area.Areacode ";
 			sql+=" left join t_b_office  o on u.useroffice = o.ofcCode";
@@ -516,7 +520,7 @@ namespace RalsaTec
 			sql+=" inner join t_b_daily_callon c on photo.seecode=c.id";
 			sql+=" inner join T_b_Terminal t on c.terminalcode=t.Telcode ";
 			sql+=" left join t_b_user u on photo.Phonecode=u.username  ";
-			sql+=" left join t_b_Area  area on u.userarea=area.Areacode and area.Areacode='"+SqlText(userOffice)+"'";
+			sql+=" left join t_b_Area  area on u.userarea=area.Areacode and area.Areacode='"+SqlText(userAreaCode)+"'";
 			sql+=" left join t_b_office  o on u.useroffice = o.ofcCode";
 			sql+=" where Iflag=1";
 		}
@@ -550,7 +554,7 @@ namespace RalsaTec
 			sql+=@"   from dbo.T_B_Photo photo ";
 			sql+=" inner join t_b_daily_callon c on photo.seecode=c.id";
 			// Same office and usercode limit as the list query.
-			sql+=" inner join T_b_Terminal t on c.terminalcode=t.Telcode and t.officecode='"+SqlText(userOffice)+"' and t.businesscode='"+SqlText(usercode)+"'";
+			sql+=" inner join T_b_Terminal t on c.terminalcode=t.Telcode and t.ofccode='"+SqlText(userOffice)+"' and t.businesscode='"+SqlText(usercode)+"'";
 			sql+=" left join t_b_user u on photo.Phonecode=u.username  ";
 			sql+=" left join t_b_Area  area on u.userarea=area.Areacode ";
 			sql+=" left join t_b_office  o on u.useroffice = o.ofcCode ";

@@ -41,8 +41,8 @@ namespace RalsaTec
                         TimeSpan nowTime = new TimeSpan(DateTime.Now.Ticks);
                         TimeSpan useTime = new TimeSpan(DateTime.Parse(model.LastLoginDate.ToString()).Ticks);
                         TimeSpan twoTimes = nowTime.Subtract(useTime).Duration();
-                        // Only the Minutes component of the gap is compared with 20.
-                        int minutes = twoTimes.Minutes;
+                        // The whole gap in minutes is compared with 20.
+                        int minutes = (int)twoTimes.TotalMinutes;
                         if (minutes >= 20)
                         {
                             hsTable.Remove(tmpkey);
