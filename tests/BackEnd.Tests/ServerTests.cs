@@ -4,6 +4,7 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using RalsaTec;
 using WORK.INI;
 using Xunit;
@@ -28,7 +29,7 @@ namespace BackEnd.Tests
         }
 
         [Fact]
-        public void MainAnswersALoginPostedOverHttp()
+        public async Task MainAnswersALoginPostedOverHttp()
         {
             AddUser("u1", "p", "u1", "12");
             var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -49,11 +50,12 @@ namespace BackEnd.Tests
                     try
                     {
                         var content = new StringContent(request, Encoding.UTF8, "text/xml");
-                        answer = client.PostAsync("http://127.0.0.1:" + port + "/", content).Result.Content.ReadAsStringAsync().Result;
+                        var response = await client.PostAsync("http://127.0.0.1:" + port + "/", content);
+                        answer = await response.Content.ReadAsStringAsync();
                     }
-                    catch (AggregateException)
+                    catch (HttpRequestException)
                     {
-                        Thread.Sleep(100);
+                        await Task.Delay(100);
                     }
                 }
                 Assert.StartsWith("<Response><Result><SessionId>", answer);

@@ -41,13 +41,7 @@ namespace BackEnd.Tests
         /// <summary>Runs one statement with @p0, @p1, ... bound to the values.</summary>
         public static void Exec(string sql, params object[] values)
         {
-            using var conn = Open();
-            var cmd = new MySqlCommand(sql, conn);
-            for (int i = 0; i < values.Length; i++)
-            {
-                cmd.Parameters.AddWithValue("@p" + i, values[i]);
-            }
-            cmd.ExecuteNonQuery();
+            Scalar(sql, values);
         }
 
         public static object Scalar(string sql, params object[] values)
