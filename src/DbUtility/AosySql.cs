@@ -12,10 +12,7 @@ namespace LQ_MSEC.DbUtility
     /// </summary>
     public static class AosySql
     {
-        private static string ConnectionString
-        {
-            get { return new INIFile().IniReadValue("DataBase", "ConnectionString"); }
-        }
+        private static readonly string ConnectionString = new INIFile().IniReadValue("DataBase", "ConnectionString");
 
         /// <summary>
         /// 执行查询: one DataTable per statement (statements joined by ';'); null when the query fails.
