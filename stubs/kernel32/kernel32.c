@@ -81,7 +81,7 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
                                const char *path)
 {
     char line[1024], name[1024], buf[1024];
-    char *text = NULL, *out;
+    char *text = NULL;
     size_t len = 0, cap = 0;
     int in_section = 0, found_section = 0, written = 0;
     FILE *f = fopen(path, "r");
@@ -123,14 +123,13 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
         APPEND(entry);
     }
 #undef APPEND
-    out = text;
     f = fopen(path, "w");
     if (f == NULL) {
-        free(out);
+        free(text);
         return 0;
     }
-    fputs(out, f);
+    fputs(text, f);
     fclose(f);
-    free(out);
+    free(text);
     return 1;
 }
