@@ -65,7 +65,7 @@ namespace RalsaTec
                 +" tb.ofcCode,tb.ofcName,tc.AreaName,ti.BusLeName,tk.incname,tu.realname,tb.other,tb.state,tu.Userphoto"
                 +" from t_b_Office tb";
                 officeQuery = officeQuery + " inner join  t_b_Area tc on tb.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join t_b_BusinessSalle ti on tc.BusLeCode=ti.BusLeCode and ti.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+                officeQuery = officeQuery + " inner join t_b_BusinessSalle ti on tc.BusLeCode=ti.BusLeCode and ti.BusLeCode='" + EscapeSqlLiteral(userBusLe) + "'";
                 officeQuery = officeQuery + " inner join t_b_inc tk on ti.inccode=tk.inccode "
                 + " inner join t_B_user tu on tb.usercode=tu.username where 1=1  " ;
             }
@@ -150,7 +150,7 @@ namespace RalsaTec
                     + " tb.ofcCode,tb.ofcName,tc.AreaName,ti.BusLeName,tk.incname,tu.realname,tb.other,tb.state,tu.Userphoto"
                     + " from t_b_Office tb";
                 officeQuery = officeQuery + " inner join  t_b_Area tc on tb.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join t_b_BusinessSalle ti on tc.BusLeCode=ti.BusLeCode and ti.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+                officeQuery = officeQuery + " inner join t_b_BusinessSalle ti on tc.BusLeCode=ti.BusLeCode and ti.BusLeCode='" + EscapeSqlLiteral(userBusLe) + "'";
                 officeQuery = officeQuery + " inner join t_b_inc tk on ti.inccode=tk.inccode "
                 + " left join t_B_user tu on tb.ofccode=tu.useroffice and role=13 " 
                 +" where 1=1  ";
@@ -233,7 +233,7 @@ namespace RalsaTec
             {
                 officeQuery = "Select count(*)T_count from t_b_Office tb";
                 officeQuery = officeQuery + " inner join  t_b_Area tc on tb.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join t_b_BusinessSalle ti on tc.BusLeCode=ti.BusLeCode and ti.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+                officeQuery = officeQuery + " inner join t_b_BusinessSalle ti on tc.BusLeCode=ti.BusLeCode and ti.BusLeCode='" + EscapeSqlLiteral(userBusLe) + "'";
                 officeQuery = officeQuery + " inner join t_b_inc tk on ti.inccode=tk.inccode "
                 + " left join t_B_user tu on tb.ofccode=tu.useroffice and role=13 " 
                 +" where 1=1 ";
@@ -326,7 +326,7 @@ namespace RalsaTec
                 + " from t_b_Line tb ";
                 officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
                 officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlLiteral(userBusLe) + "'";
                 officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
                 officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
@@ -411,7 +411,7 @@ namespace RalsaTec
                 officeQuery = "Select count(*)T_count from t_b_Line tb ";
                 officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
                 officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlLiteral(userBusLe) + "'";
                 officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
                 officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
@@ -470,11 +470,10 @@ namespace RalsaTec
                 officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
                 officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                // The left join to t_B_LineUser is followed by an inner join on tp.usercode. A
-                // line with no t_B_LineUser row has a null tp.usercode, so it matches no user and
-                // is dropped, just as with an inner join.
+                // The left joins to t_B_LineUser and t_B_user keep a line with no line user, with
+                // null user columns.
                 officeQuery = officeQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                officeQuery = officeQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else if (roleCode == "14") //小区LIM
             {
@@ -486,7 +485,7 @@ namespace RalsaTec
                 officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 officeQuery = officeQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                officeQuery = officeQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else if (roleCode == "15" || roleCode == "16") //营业区LIM/营业区长
             {
@@ -494,10 +493,10 @@ namespace RalsaTec
                 + " from t_b_Line tb ";
                 officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
                 officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlLiteral(userBusLe) + "'";
                 officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 officeQuery = officeQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                officeQuery = officeQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else if (roleCode == "17" || roleCode == "1" ||roleCode == "20" || roleCode == "27")
             {
@@ -508,7 +507,7 @@ namespace RalsaTec
                 officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 officeQuery = officeQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                officeQuery = officeQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else if (roleCode == "12") //渠道
             {
@@ -520,7 +519,7 @@ namespace RalsaTec
                 officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 officeQuery = officeQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                officeQuery = officeQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else
             {
@@ -531,7 +530,7 @@ namespace RalsaTec
                 officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 officeQuery = officeQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                officeQuery = officeQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
 
             return officeQuery;

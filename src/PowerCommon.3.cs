@@ -32,13 +32,12 @@ namespace RalsaTec
                 sqlUserQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
                 sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                // The inner join to t_B_user on the next line requires tp.usercode to be present.
-                // So a line with no t_B_LineUser row is not counted even though this join is a
-                // left join. A line with several line users is counted once per user.
+                // The line user and user joins are left joins, so a line with no t_B_LineUser row
+                // is still counted. A line with several line users is counted once per user.
                 sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
                 // "where 1=1" lets callers append more conditions that start with " and ...". Only
                 // lines with state=1 are counted.
-                sqlUserQuery += " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else if (roleCode == "14")
             {
@@ -49,19 +48,18 @@ namespace RalsaTec
                 sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else if (roleCode == "15" || roleCode == "16")
             {
                 sqlUserQuery = "Select count(*)T_count from t_b_Line tb ";
                 sqlUserQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
                 sqlUserQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                // Roles 15 and 16 share this branch. The IN condition is checked against the same
-                // t_b_businesssalle table being joined.
-                sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+                // Roles 15 and 16 share this branch, limited to the user's business line.
+                sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + SqlText(userBusLe) + "'";
                 sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
@@ -73,7 +71,7 @@ namespace RalsaTec
                 sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else if (roleCode == "12")
             {
@@ -83,7 +81,7 @@ namespace RalsaTec
                 sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else
             {
@@ -93,7 +91,7 @@ namespace RalsaTec
                 sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             // userAreaCode, userOffice and the other scope values go through SqlText. C#
             // concatenation turns a null into nothing, so a null office or area code becomes the
@@ -135,9 +133,9 @@ namespace RalsaTec
             else if (roleCode == "15" || roleCode == "16")
             {
                 sqlUserQuery = "select * from t_b_user tu inner join t_b_role tr on tu.role=tr.roleid where (username like '%" + SqlText(strUser) + "%' or realname like '%" + SqlText(strUser) + "%')";
-                // Roles 15 and 16 have no area or office condition here, only the hall subquery
+                // Roles 15 and 16 have no area or office condition here, only their business line
                 // and role 12.
-                sqlUserQuery += "and BusLeCode in (select BusLeCode from t_b_businesssalle ) and tr.roleid=12  ";
+                sqlUserQuery += "and BusLeCode='" + SqlText(userBusLe) + "' and tr.roleid=12  ";
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
@@ -188,7 +186,7 @@ namespace RalsaTec
             else if (roleCode == "15" || roleCode == "16")
             {
                 sqlUserQuery = "select * from t_b_user tu inner join t_b_role tr on tu.role=tr.roleid where (username like '%" + SqlText(strUser) + "%' or realname like '%" + SqlText(strUser) + "%')";
-                sqlUserQuery += "and BusLeCode in (select BusLeCode from t_b_businesssalle ) and tr.roleid=12  ";
+                sqlUserQuery += "and BusLeCode='" + SqlText(userBusLe) + "' and tr.roleid=12  ";
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
@@ -241,7 +239,7 @@ namespace RalsaTec
             else if (roleCode == "15" || roleCode == "16")
             {
                 sqlUserQuery = "select * from t_b_user tu inner join t_b_role tr on tu.role=tr.roleid where (username like '%" + SqlText(strUser) + "%' or realname like '%" + SqlText(strUser) + "%')";
-                sqlUserQuery += "and BusLeCode in (select BusLeCode from t_b_businesssalle )   ";
+                sqlUserQuery += "and BusLeCode='" + SqlText(userBusLe) + "'   ";
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
@@ -289,7 +287,7 @@ namespace RalsaTec
                 sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
                 // The name filter comes after "state=1" in the WHERE clause. It is a substring
                 // match, so an empty lineName lists every active line in scope.
-                sqlUserQuery += " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%"+SqlText(lineName)+"%'";
+                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%"+SqlText(lineName)+"%'";
             }
             else if (roleCode == "14")
             {
@@ -299,17 +297,17 @@ namespace RalsaTec
                 sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%"+SqlText(lineName)+"%'";
+                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%"+SqlText(lineName)+"%'";
             }
             else if (roleCode == "15" || roleCode == "16")
             {
                 sqlUserQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname from t_b_Line tb ";
                 sqlUserQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
                 sqlUserQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+                sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + SqlText(userBusLe) + "'";
                 sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%" + SqlText(lineName) + "%'";
+                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%" + SqlText(lineName) + "%'";
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
@@ -319,7 +317,7 @@ namespace RalsaTec
                 sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%" + SqlText(lineName) + "%'";
+                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%" + SqlText(lineName) + "%'";
             }
             else if (roleCode == "12")
             {
@@ -329,7 +327,7 @@ namespace RalsaTec
                 sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%" + SqlText(lineName) + "%'";
+                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%" + SqlText(lineName) + "%'";
             }
             else
             {
@@ -339,7 +337,7 @@ namespace RalsaTec
                 sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
                 sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%" + SqlText(lineName) + "%'";
+                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%" + SqlText(lineName) + "%'";
             }
             return sqlUserQuery;
         }
@@ -385,10 +383,9 @@ namespace RalsaTec
                 sqlUserQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
                 sqlUserQuery += " left join t_b_line te on te.lineCode=td.lineCode";
                 sqlUserQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
-                // For role 14 the area condition sits in the ON clause of a left join. Terminals
-                // outside the area are kept, and only areaname and the columns joined after it
-                // become null.
-                sqlUserQuery += " left join t_B_area ta on tv.areacode=ta.areacode and ta.areacode='" + SqlText(userAreaCode) + "'";
+                // For role 14 the area condition sits in the ON clause of an inner join, so
+                // terminals outside the area are dropped.
+                sqlUserQuery += " inner join t_B_area ta on tv.areacode=ta.areacode and ta.areacode='" + SqlText(userAreaCode) + "'";
                 sqlUserQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
                 sqlUserQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
                 sqlUserQuery += "  where 1=1 and tb.TelFlag=1 ";
@@ -401,7 +398,7 @@ namespace RalsaTec
                 sqlUserQuery += " left join t_b_line te on te.lineCode=td.lineCode";
                 sqlUserQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
                 sqlUserQuery += " left join t_B_area ta on tv.areacode=ta.areacode ";
-                sqlUserQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode and tk.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+                sqlUserQuery += " inner join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + SqlText(userBusLe) + "'";
                 sqlUserQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
                 sqlUserQuery += "  where 1=1 and tb.TelFlag=1 ";
             }
@@ -470,7 +467,7 @@ namespace RalsaTec
                 sqlUserQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
                 sqlUserQuery += " left join t_b_line te on te.lineCode=td.lineCode";
                 sqlUserQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
-                sqlUserQuery += " left join t_B_area ta on tv.areacode=ta.areacode and ta.areacode='" + SqlText(userAreaCode) + "'";
+                sqlUserQuery += " inner join t_B_area ta on tv.areacode=ta.areacode and ta.areacode='" + SqlText(userAreaCode) + "'";
                 sqlUserQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
                 sqlUserQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
                 sqlUserQuery += "  where 1=1 and tb.TelFlag=1 ";
@@ -483,7 +480,7 @@ namespace RalsaTec
                 sqlUserQuery += " left join t_b_line te on te.lineCode=td.lineCode";
                 sqlUserQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
                 sqlUserQuery += " left join t_B_area ta on tv.areacode=ta.areacode ";
-                sqlUserQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode and tk.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+                sqlUserQuery += " inner join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + SqlText(userBusLe) + "'";
                 sqlUserQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
                 sqlUserQuery += "  where 1=1 and tb.TelFlag=1 ";
             }

@@ -76,10 +76,9 @@ namespace RalsaTec
                 SageIng = "select ta.DlerCode,ta.DlerName,DlerLevel,ParentDlerCode from t_b_Dealer  ta";
                 SageIng += " inner join t_B_office tc on ta.ofccode=tc.ofccode";
                 SageIng += " inner join  t_b_area tb on tc.areacode=tb.areacode ";
-                // The in-subquery reads the same table being joined, so it keeps every joined row.
-                // Scoping comes only from the inner joins, which drop dealers whose office, area
-                // or business line has no match.
-                SageIng += " inner join t_b_businesssalle td on tb.BusLeCode=td.BusLeCode and td.BusLeCode in (select BusLeCode from t_b_businesssalle ) where ta.DlerLevel=" + ToSqlNumber(DlerLevel) + "";
+                // Limited to the user's business line; the inner joins also drop dealers whose
+                // office, area or business line has no match.
+                SageIng += " inner join t_b_businesssalle td on tb.BusLeCode=td.BusLeCode and td.BusLeCode='" + EscapeSqlText(userBusLe) + "' where ta.DlerLevel=" + ToSqlNumber(DlerLevel) + "";
             }
             else if (roleCode == "17" || roleCode == "1"||roleCode=="20"||roleCode=="27")
             {
@@ -141,7 +140,7 @@ namespace RalsaTec
                 SageIng += " inner join  t_b_area tb on tc.areacode=tb.areacode ";
                 // Only the dealer code narrows this query. The joins drop dealers whose office,
                 // area or business line does not resolve.
-                SageIng += " inner join t_b_businesssalle tk on tb.BusLeCode=tk.BusLeCode and tk.BusLeCode in (select BusLeCode from t_b_businesssalle ) where ta.dlercode='" + EscapeSqlText(dlercode) + "'";
+                SageIng += " inner join t_b_businesssalle tk on tb.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlText(userBusLe) + "' where ta.dlercode='" + EscapeSqlText(dlercode) + "'";
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
@@ -201,7 +200,7 @@ namespace RalsaTec
                 SageIng += " inner join  t_b_area tb on tc.areacode=tb.areacode ";
                 // This branch filters on tb.BusLeCode where the other methods use the joined
                 // alias. Both sides come from the same join equality.
-                SageIng += " inner join t_b_businesssalle tk on tb.BusLeCode=tk.BusLeCode and tb.BusLeCode in (select BusLeCode from t_b_businesssalle ) where 1=1 and ta.state=1";
+                SageIng += " inner join t_b_businesssalle tk on tb.BusLeCode=tk.BusLeCode and tb.BusLeCode='" + EscapeSqlText(userBusLe) + "' where 1=1 and ta.state=1";
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
@@ -273,9 +272,8 @@ namespace RalsaTec
                 SageIng = "Select row_number() over(order by tb.createDate desc) as rowindex,tb.createDate,tb.ofccode,tc.ofcname,tk.buslename, tb.DlerCode,tb.DlerShort,te.incname,(case tb.DlerLevel when 1 then '一级经销商' when 2 then '二级经销商' end) DlerLevel,tb.DlerHandset, tb.Dleruser,td.areaname,tb.DlerOther,(case tb.state when 1 then '启用' when 0 then '禁用' end) state,tb.DlerName from t_b_Dealer tb";
                 SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
                 SageIng += " inner join  t_b_area td on tc.areacode=td.areacode ";
-                // The in-subquery repeats the joined table and keeps every row. The effective
-                // scope is the same as for administrators.
-                SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode and tk.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+                // Limited to the user's business line.
+                SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlText(userBusLe) + "'";
                 SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
 
             }
@@ -363,7 +361,7 @@ namespace RalsaTec
                 SageIng = "Select count(*)T_count from  t_b_Dealer tb";
                 SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
                 SageIng += " inner join  t_b_area td on tc.areacode=td.areacode ";
-                SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode and tk.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+                SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlText(userBusLe) + "'";
                 SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
 
             }
@@ -529,9 +527,9 @@ namespace RalsaTec
                 // survive this join.
                 SageIng += " inner join t_B_office tj on te.ofccode=tj.ofccode";
                 SageIng += " inner join  t_b_area tk on tk.areacode=tj.areacode ";
-                // The in-subquery keeps every joined row. Scope comes only from the join chain
-                // through the dealer's office and area.
-                SageIng += " inner join t_b_businesssalle tl on tk.BusLeCode=tl.BusLeCode and tl.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+                // Limited to the user's business line, reached through the dealer's office and
+                // area.
+                SageIng += " inner join t_b_businesssalle tl on tk.BusLeCode=tl.BusLeCode and tl.BusLeCode='" + EscapeSqlText(userBusLe) + "'";
                 SageIng += "  where 1=1 and tb.TelFlag=1 ";
 
             }
@@ -619,7 +617,7 @@ namespace RalsaTec
                 SageIng += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
                 SageIng += " inner join t_B_office tj on te.ofccode=tj.ofccode";
                 SageIng += " inner join  t_b_area tk on tk.areacode=tj.areacode ";
-                SageIng += " inner join t_b_businesssalle tl on tk.BusLeCode=tl.BusLeCode and tl.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+                SageIng += " inner join t_b_businesssalle tl on tk.BusLeCode=tl.BusLeCode and tl.BusLeCode='" + EscapeSqlText(userBusLe) + "'";
                 SageIng += "  where 1=1 and tb.TelFlag=1 ";
 
             }

@@ -98,9 +98,8 @@ namespace RalsaTec
                 strSql.Append(" inner join t_b_Office tn on tm.ofcCode=tn.ofcCode ");
                 strSql.Append(" inner join  t_b_area ta on tn.areacode=ta.areacode ");
                 // This branch joins through the business-branch table. A row stays only if its
-                // area has a matching BusLeCode, and no user-specific value is added to the
-                // filter.
-                strSql.Append(" inner join t_b_businesssalle tp on ta.BusLeCode=tp.BusLeCode and tp.BusLeCode in (select BusLeCode from t_b_businesssalle )");
+                // area's BusLeCode is the user's.
+                strSql.Append(" inner join t_b_businesssalle tp on ta.BusLeCode=tp.BusLeCode and tp.BusLeCode='" + EscapeSqlValue(userBusLe) + "'");
                 strSql.Append("  where 1=1  ");
             }
             //省级管理员和省级管理员查看全局
@@ -215,7 +214,7 @@ namespace RalsaTec
                 strSql.Append(" inner join T_b_Line tm on tl.LineCode=tm.LineCode ");
                 strSql.Append(" inner join t_b_Office tn on tm.ofcCode=tn.ofcCode ");
                 strSql.Append(" inner join  t_b_area ta on tn.areacode=ta.areacode ");
-                strSql.Append(" inner join t_b_businesssalle tp on ta.BusLeCode=tp.BusLeCode and tp.BusLeCode in (select BusLeCode from t_b_businesssalle )");
+                strSql.Append(" inner join t_b_businesssalle tp on ta.BusLeCode=tp.BusLeCode and tp.BusLeCode='" + EscapeSqlValue(userBusLe) + "'");
                 strSql.Append("  where 1=1  ");
             }
             //省级管理员和省级管理员查看全局
@@ -307,9 +306,8 @@ namespace RalsaTec
                 strSql.Append("Select row_number() over(order by tb.Checkcode) as rowindex, tb.Checkcode,tc.ofcname,td.areaname,te.buslename,tf.incname,tk.ChecTypeName from T_B_CHECK_Define tb ");
                 strSql.Append(" inner join t_B_office tc on tb.ofccode=tc.ofccode ");
                 strSql.Append(" inner join  t_b_area td on tc.areacode=td.areacode ");
-                // The business-branch join keeps only areas whose BusLeCode exists in
-                // t_b_businesssalle. No user-specific value is added to the filter.
-                strSql.Append(" inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode in (select BusLeCode from t_b_businesssalle )");
+                // The business-branch join keeps only areas whose BusLeCode is the user's.
+                strSql.Append(" inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode='" + EscapeSqlValue(userBusLe) + "'");
                 strSql.Append(" inner join t_b_inc tf on te.inccode=tf.inccode  ");
                 strSql.Append(" inner join t_b_checktype tk on tb.ChecktypeCode=tk.ChecTypeCode where 1=1 ");
             }
@@ -396,7 +394,7 @@ namespace RalsaTec
                 strSql.Append(" inner join t_B_office tc on tb.ofccode=tc.ofccode ");
                 strSql.Append(" inner join  t_b_area td on tc.areacode=td.areacode ");
                 // Same business-branch join condition as in getCheckFlowQuery for roles 15 and 16.
-                strSql.Append(" inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode in (select BusLeCode from t_b_businesssalle )");
+                strSql.Append(" inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode='" + EscapeSqlValue(userBusLe) + "'");
                 strSql.Append(" inner join t_b_inc tf on te.inccode=tf.inccode  ");
                 strSql.Append(" inner join t_b_checktype tk on tb.ChecktypeCode=tk.ChecTypeCode where 1=1 ");
             }

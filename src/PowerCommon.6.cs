@@ -36,7 +36,7 @@ namespace RalsaTec
                 sql += " left outer join T_b_LineTemainal ta on tm.telcode=ta.telcode ";
 
                 sql += " left outer join t_b_line tb on ta.LineCode=tb.LineCode ";
-                sql += " left outer join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSql(userOffice) + "' ";
+                sql += " inner join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSql(userOffice) + "' ";
                 // For each tmnlCode, the subquery keeps only the row with the highest indexID
                 // among rows whose XyTime..xyEndTime window contains the current server time. A
                 // terminal with no such row still appears, with TelPtltypeName null.
@@ -51,7 +51,7 @@ namespace RalsaTec
 
                 sql += "  left outer join t_b_line tb on ta.LineCode=tb.LineCode ";
                 sql += " left outer join t_B_office tc on tb.ofccode=tc.ofccode ";
-                sql += " left outer join  t_b_area td on tc.areacode=td.areacode and td.areacode='" + EscapeSql(userAreaCode) + "' ";
+                sql += " inner join  t_b_area td on tc.areacode=td.areacode and td.areacode='" + EscapeSql(userAreaCode) + "' ";
                 sql += " left outer join  (SELECT  a.TelPtltypeName, b.tmnlCode \tFROM t_b_xycontent as b LEFT OUTER JOIN t_b_TerminalProtocoltype as a ON b.XyType = a.TelPtltypeCode where b.indexID in (select max(indexID) from dbo.t_b_xycontent where XyTime <= getdate() and xyEndTime >= getdate() group by  tmnlCode)) as d on tm.TelCode = d.tmnlCode where 1=1";
 
             }
@@ -64,7 +64,7 @@ namespace RalsaTec
                 sql += "  left outer join t_b_line tb on ta.LineCode=tb.LineCode ";
                 sql += " left outer join t_B_office tc on tb.ofccode=tc.ofccode ";
                 sql += " left outer join  t_b_area td on tc.areacode=td.areacode ";
-                sql += " left outer join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode in (select BusLeCode from t_b_businesssalle ) ";
+                sql += " inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode='" + EscapeSql(userBusLe) + "' ";
                 sql += " left outer join  (SELECT  a.TelPtltypeName, b.tmnlCode \tFROM t_b_xycontent as b LEFT OUTER JOIN t_b_TerminalProtocoltype as a ON b.XyType = a.TelPtltypeCode where b.indexID in (select max(indexID) from dbo.t_b_xycontent where XyTime <= getdate() and xyEndTime >= getdate() group by  tmnlCode)) as d on tm.TelCode = d.tmnlCode where 1=1";
 
             }
@@ -84,7 +84,7 @@ namespace RalsaTec
                 sql += " left outer join t_b_TerminalType tp on tm.TelTypeCode=tp.TelTypeCode ";
                 sql += " left outer join T_b_LineTemainal ta on tm.telcode=ta.telcode ";
                 sql += "  left outer join t_b_line tb on ta.LineCode=tb.LineCode ";
-                sql += " left outer join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSql(userOffice) + "'";
+                sql += " inner join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSql(userOffice) + "'";
                 // Role 12 is the only branch here that also filters on tm.BusinessCode. That
                 // filter is in the where clause, so it removes rows rather than only nulling
                 // joined columns.
@@ -117,7 +117,7 @@ namespace RalsaTec
                 sql += " left outer join T_b_LineTemainal ta on tm.telcode=ta.telcode ";
 
                 sql += "  left outer join t_b_line tb on ta.LineCode=tb.LineCode ";
-                sql += " left outer join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSql(userOffice) + "' where 1=1";
+                sql += " inner join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSql(userOffice) + "' where 1=1";
             }
             else if (roleCode == "14")
             {
@@ -127,7 +127,7 @@ namespace RalsaTec
 
                 sql += "  left outer join t_b_line tb on ta.LineCode=tb.LineCode ";
                 sql += " left outer join t_B_office tc on tb.ofccode=tc.ofccode ";
-                sql += " left outer join  t_b_area td on tc.areacode=td.areacode and td.areacode='" + EscapeSql(userAreaCode) + "' where 1=1";
+                sql += " inner join  t_b_area td on tc.areacode=td.areacode and td.areacode='" + EscapeSql(userAreaCode) + "' where 1=1";
 
             }
             else if (roleCode == "15" || roleCode == "16")
@@ -139,7 +139,7 @@ namespace RalsaTec
                 sql += "  left outer join t_b_line tb on ta.LineCode=tb.LineCode ";
                 sql += " left outer join t_B_office tc on tb.ofccode=tc.ofccode ";
                 sql += " left outer join  t_b_area td on tc.areacode=td.areacode ";
-                sql += " left outer join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode in (select BusLeCode from t_b_businesssalle ) where 1=1";
+                sql += " inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode='" + EscapeSql(userBusLe) + "' where 1=1";
 
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
@@ -160,7 +160,7 @@ namespace RalsaTec
 
                 sql += "  left outer join t_b_line tb on ta.LineCode=tb.LineCode ";
                 // The BusinessCode filter mirrors the role 12 branch of getTelQuery.
-                sql += " left outer join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSql(userOffice) + "' where 1=1 and tm.BusinessCode = '" + EscapeSql(BusinessCode) + "'";
+                sql += " inner join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSql(userOffice) + "' where 1=1 and tm.BusinessCode = '" + EscapeSql(BusinessCode) + "'";
 
             }
             else
@@ -240,7 +240,7 @@ namespace RalsaTec
 
                 sql += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
                 sql += " inner join  t_b_area td on tc.areacode=td.areacode ";
-                sql += " inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode in (select BusLeCode from t_b_businesssalle ) where 1=1";
+                sql += " inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode='" + EscapeSql(userBusLe) + "' where 1=1";
 
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
@@ -344,10 +344,9 @@ namespace RalsaTec
 
                 sql += " inner join t_B_office tc on tm.ofccode=tc.ofccode ";
                 sql += " inner join  t_b_area td on tc.areacode=td.areacode ";
-                // The subquery on t_b_businesssalle draws from the same table being joined, so te
-                // matches whenever the area's BusLeCode exists there. Terminals whose area has no
-                // business-hall row are dropped because the join is inner.
-                sql += " inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode in (select BusLeCode from t_b_businesssalle ) where 1=1";
+                // te matches only when the area's BusLeCode is the user's. Terminals of other
+                // business lines are dropped because the join is inner.
+                sql += " inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode='" + EscapeSql(userBusLe) + "' where 1=1";
 
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")

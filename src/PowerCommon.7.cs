@@ -53,8 +53,8 @@ namespace RalsaTec
             }
             else if (roleCode == "15" || roleCode == "16")
             {
-                // Roles 15 and 16 go one level higher: terminals whose office's area is linked to
-                // a t_b_businesssalle row.
+                // Roles 15 and 16 go one level higher: terminals whose office's area is in the
+                // user's business line.
                 strQueryTel = " select row_number() over (order by tm.createdate desc) as rowindex,tm.TelCode,tm.TelShortCode,tm.ofccode,tm.BusinessCode,tm.TelTypeCode,tp.TelTypeName,tl.TelPtltypeName,tm.TelName,tm.TelAddress,(case tm.telState when 0 then '营业' when 1 then '未营业' when 2 then '停业' end) TelFlag,tm.TelOther,tm.createDate,tm.keyuser,tb.TelLMName,tb.TelLMHandSet,"
                                     + "\r\n\t\t\t\t\t\ttb.TelLMtel,tb.TelLMQQ,tb.TelLMEmail,TelLMBirthday from t_b_terminal tm ";
                 strQueryTel += " inner join t_b_TerminalType tp on tm.TelTypeCode=tp.TelTypeCode ";
@@ -65,7 +65,7 @@ namespace RalsaTec
                 strQueryTel += " inner join  t_b_area td on tc.areacode=td.areacode left join t_b_TerminalLinkMan tb on tb.telcode=tm.telcode";
                 // The terminal must resolve to an office, an area and a business-sale row through
                 // inner joins. A missing link at any level drops the terminal.
-                strQueryTel += " inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode in (select BusLeCode from t_b_businesssalle ) where 1=1";
+                strQueryTel += " inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode='" + EscapeSqlLiteral(userBusLe) + "' where 1=1";
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
@@ -152,7 +152,7 @@ namespace RalsaTec
                 strQueryTel += " left join t_b_TerminalProtocoltype tl on tj.TelPtlTypeCode=tl.TelPtlTypeCode" ;
                 strQueryTel += " inner join t_B_office tc on tm.ofccode=tc.ofccode ";
                 strQueryTel += " inner join  t_b_area td on tc.areacode=td.areacode ";
-                strQueryTel += " inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode in (select BusLeCode from t_b_businesssalle ) where 1=1";
+                strQueryTel += " inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode='" + EscapeSqlLiteral(userBusLe) + "' where 1=1";
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
@@ -209,9 +209,8 @@ namespace RalsaTec
             else if (roleCode == "15" || roleCode == "16")
             {
                 strSelect = "select username,realname from t_b_user tu inner join t_b_role tr on tu.role=tr.roleid where ";
-                // Roles 15 and 16 keep users whose BusLeCode appears in t_b_businesssalle. A user
-                // with a NULL BusLeCode fails the IN test and is left out.
-                strSelect += " BusLeCode in (select BusLeCode from t_b_businesssalle ) and tr.roleid in (12,13)  ";
+                // Roles 15 and 16 keep users of their own business line.
+                strSelect += " BusLeCode='" + EscapeSqlLiteral(userBusLe) + "' and tr.roleid in (12,13)  ";
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
@@ -263,7 +262,7 @@ namespace RalsaTec
                 strQueryDealer += " inner join  t_b_area td on tc.areacode=td.areacode ";
                 // Roles 15 and 16 require a full office, area and business-sale chain for each
                 // dealer.
-                strQueryDealer += " inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode in (select BusLeCode from t_b_businesssalle ) where 1=1";
+                strQueryDealer += " inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode='" + EscapeSqlLiteral(userBusLe) + "' where 1=1";
 
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
@@ -319,7 +318,7 @@ namespace RalsaTec
                 strQueryTel += " left join t_b_TerminalProtocoltype tl on tj.TelPtlTypeCode=tl.TelPtlTypeCode";
                 strQueryTel +=" inner join t_B_office tc on tm.ofccode=tc.ofccode ";
                 strQueryTel +=" inner join  t_b_area td on tc.areacode=td.areacode ";
-                strQueryTel +=" inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode in (select BusLeCode from t_b_businesssalle ) where 1=1";
+                strQueryTel +=" inner join t_b_businesssalle te on td.BusLeCode=te.BusLeCode and te.BusLeCode='" + EscapeSqlLiteral(userBusLe) + "' where 1=1";
             }
             else if (roleCode == "17" ||roleCode == "1"||roleCode== "20"||roleCode=="27")
             {

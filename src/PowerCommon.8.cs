@@ -258,14 +258,13 @@ namespace RalsaTec
 			sql+=@" a.State,isnull(c.IncName,'') as IncName ,isnull(f.ofcname,'') as ofcname,";
 			sql+=@" isnull(ar.areaname,'') as areaname ,a.sex,a.qq,a.email,one.realname as onename,isnull(bumen.InDanceName,'') InDanceName";
             sql += @" from t_b_user a  ";
-			sql+=@"  inner join t_b_Inc c ON a.userInc=c.IncCode ";
-			// The subquery reads the same table being joined, so any BusLeCode that joined already
-			// passes it; the inner joins in this branch still drop users missing a company,
-			// business, role, office or area row.
-			sql+=" inner join t_b_BusinessSalle tk ON a.BusLeCode=tk.BusLeCode and tk.BusLeCode in (select BusLeCode from t_b_businesssalle )";
-			sql+=" inner join t_b_role r on a.[role]=r.roleid  ";
-			sql+="  inner join t_b_office f on a.useroffice=f.ofccode ";
-			sql+="  inner join t_b_area  ar on ar.areacode=a.userarea";
+			sql+=@"  left join t_b_Inc c ON a.userInc=c.IncCode ";
+			// Left joins, as in getUserQuery, so users missing a company, business, role, office
+			// or area row are counted as they are listed.
+			sql+=" left join t_b_BusinessSalle tk ON a.BusLeCode=tk.BusLeCode and tk.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+			sql+=" left join t_b_role r on a.[role]=r.roleid  ";
+			sql+="  left join t_b_office f on a.useroffice=f.ofccode ";
+			sql+="  left join t_b_area  ar on ar.areacode=a.userarea";
             sql += " left join T_B_Intendance bumen on a.userbumen=bumen.InDanceCode";
             sql += " left join ";
             sql += " (";
@@ -378,8 +377,8 @@ namespace RalsaTec
 		}
 		else if (RoleId=="18")
 		{
-			// Role 18 gets the same list as the fallback: every active role except 1.
-			sql="select roleid,rolename from t_B_role where bflag=1 and roleid!=1";	
+			// Role 18, the lowest, may assign only role 18.
+			sql="select roleid,rolename from t_B_role where bflag=1 and roleid not in(20,27,17,1,15,16,14,13,12)";	
 		}
 		else
 		{
@@ -426,7 +425,7 @@ namespace RalsaTec
 			sql+=" inner join t_b_daily_callon c on photo.seecode=c.id";
 			sql+=" inner join T_b_Terminal t on c.terminalcode=t.Telcode ";
 			sql+=" left join t_b_user u on photo.Phonecode=u.username  ";
-			sql+=" left join t_b_Area  area on u.userarea=area.Areacode and area.Areacode='"+SqlText(userAreaCode)+"'";
+			sql+=" inner join t_b_Area  area on u.userarea=area.Areacode and area.Areacode='"+SqlText(userAreaCode)+"'";
 			sql+=" left join t_b_office  o on u.useroffice = o.ofcCode";
 			sql+=" where Iflag=1";
 		}
@@ -439,9 +438,9 @@ namespace RalsaTec
 			sql+=" inner join T_b_Terminal t on c.terminalcode=t.Telcode ";
 			sql+=" left join t_b_user u on photo.Phonecode=u.username  ";
 			sql+=" left join t_B_inc ti on u.userinc=ti.inccode ";
-			// Both joins are left joins and their columns are not selected, so they do not reduce
-			// the rows returned.
-			sql+=" left join t_b_businesssalle te on ti.BusLeCode=te.BusLeCode and te.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+			// The business-line join is inner, so only photos of users in the caller's business
+			// line are returned.
+			sql+=" inner join t_b_businesssalle te on ti.BusLeCode=te.BusLeCode and te.BusLeCode='"+SqlText(userBusLe)+"'";
 			sql+=" left join t_b_Area  area on u.userarea=area.Areacode ";
 			sql+=" left join t_b_office  o on u.useroffice = o.ofcCode";
 			sql+=" where Iflag=1";
@@ -520,7 +519,7 @@ namespace RalsaTec
 			sql+=" inner join t_b_daily_callon c on photo.seecode=c.id";
 			sql+=" inner join T_b_Terminal t on c.terminalcode=t.Telcode ";
 			sql+=" left join t_b_user u on photo.Phonecode=u.username  ";
-			sql+=" left join t_b_Area  area on u.userarea=area.Areacode and area.Areacode='"+SqlText(userAreaCode)+"'";
+			sql+=" inner join t_b_Area  area on u.userarea=area.Areacode and area.Areacode='"+SqlText(userAreaCode)+"'";
 			sql+=" left join t_b_office  o on u.useroffice = o.ofcCode";
 			sql+=" where Iflag=1";
 		}
@@ -532,7 +531,7 @@ namespace RalsaTec
 			sql+=" inner join T_b_Terminal t on c.terminalcode=t.Telcode ";
 			sql+=" left join t_b_user u on photo.Phonecode=u.username  ";
 			sql+=" left join t_B_inc ti on u.userinc=ti.inccode ";
-			sql+=" left join t_b_businesssalle te on ti.BusLeCode=te.BusLeCode and te.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+			sql+=" inner join t_b_businesssalle te on ti.BusLeCode=te.BusLeCode and te.BusLeCode='"+SqlText(userBusLe)+"'";
 			sql+=" left join t_b_Area  area on u.userarea=area.Areacode ";
 			sql+=" left join t_b_office  o on u.useroffice = o.ofcCode";
 			sql+=" where Iflag=1";

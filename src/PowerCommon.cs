@@ -17,7 +17,7 @@ else {//销售员、序时员、促销员等
 }
 return Group_sql;}
 /// <summary>
-/// Returns business-division rows with state 1. Roles 13, 14 and 12 are limited to userBusLe. The
+/// Returns business-division rows with state 1. Roles 12 to 16 are limited to userBusLe. The
 /// other branches carry no user value in the text.
 /// </summary>
 public static string getBusLeIng(string roleCode,string userIncCode,string userBusLe){
@@ -29,10 +29,10 @@ if(roleCode=="13" ){
  Group_sql="select tb.BusLeCode,tb.BusLeName,tb.ID from t_b_BusinessSalle tb where tb.BusLeCode='"+safeSql(userBusLe)+"' and tb.state=1";
 }
 else if(roleCode=="15"  ){
- Group_sql="select tb.BusLeCode,tb.BusLeName,tb.ID from t_b_BusinessSalle tb where tb.BusLeCode in (select BusLeCode from t_b_businesssalle ) and tb.state=1";
+ Group_sql="select tb.BusLeCode,tb.BusLeName,tb.ID from t_b_BusinessSalle tb where tb.BusLeCode='"+safeSql(userBusLe)+"' and tb.state=1";
 }
 else if(roleCode=="16" ){
- Group_sql="select tb.BusLeCode,tb.BusLeName,tb.ID from t_b_BusinessSalle tb where tb.BusLeCode in (select BusLeCode from t_b_businesssalle ) and tb.state=1";
+ Group_sql="select tb.BusLeCode,tb.BusLeName,tb.ID from t_b_BusinessSalle tb where tb.BusLeCode='"+safeSql(userBusLe)+"' and tb.state=1";
 }
 else if(roleCode=="17" || roleCode=="1" || roleCode=="20" || roleCode == "27"){//10级管理员 或是系统管理员
  Group_sql="select tb.BusLeCode,tb.BusLeName,tb.ID from t_b_BusinessSalle tb where tb.state=1";
@@ -55,7 +55,7 @@ else if(roleCode=="14" ){
  Group_sql="select tb.areacode,tb.areaname,ID from t_b_area tb where tb.areacode='"+safeSql(userAreaCode)+"' and tb.state=1";
 }
 else if(roleCode=="15" || roleCode=="16" ){
- Group_sql="select tb.areacode,tb.areaname,ID from t_b_area tb where  tb.BusLeCode in (select BusLeCode from t_b_businesssalle ) and tb.state=1";
+ Group_sql="select tb.areacode,tb.areaname,ID from t_b_area tb where  tb.BusLeCode='"+safeSql(userBusLe)+"' and tb.state=1";
 }
 else if( roleCode == "17" || roleCode == "1" || roleCode=="20" || roleCode == "27"){//10级管理员 或是系统管理员
  Group_sql="select tb.areacode,tb.areaname,ID from t_b_area tb  where  tb.state=1";
@@ -89,7 +89,7 @@ else if(roleCode=="15" || roleCode=="16" ){
  // name would make them ambiguous.
  Group_sql="select ofcCode,ofcName,ta.ID from t_b_Office ta";
   Group_sql+=" inner join  t_b_area tb on ta.areacode=tb.areacode ";
- Group_sql+=" inner join t_b_businesssalle tc on tb.BusLeCode=tc.BusLeCode and tc.BusLeCode in (select BusLeCode from t_b_businesssalle ) where 1=1";
+ Group_sql+=" inner join t_b_businesssalle tc on tb.BusLeCode=tc.BusLeCode and tc.BusLeCode='"+safeSql(userBusLe)+"' where 1=1";
 }
 else if( roleCode == "17" || roleCode == "1" || roleCode=="20" || roleCode == "27"){//10级管理员 或是系统管理员
 Group_sql="select ta.ofcCode,ta.ofcName,ta.ID from t_b_Office ta where  ta.state=1";
@@ -116,7 +116,7 @@ else if(roleCode=="14" ){
  Group_sql="select username,realname,ID from t_b_user where userArea='"+safeSql(userAreaCode)+"' and userOffice like '%"+safeSql(offic)+"%' and role=12";
 }
 else if(roleCode=="15" || roleCode=="16" ){
- Group_sql="select username,realname,ID from t_b_user where BusLeCode in (select BusLeCode from t_b_businesssalle )  and userOffice like '%"+safeSql(offic)+"%' and role=12";
+ Group_sql="select username,realname,ID from t_b_user where BusLeCode='"+safeSql(userBusLe)+"'  and userOffice like '%"+safeSql(offic)+"%' and role=12";
 }
 else if( roleCode == "17" || roleCode == "1"  || roleCode=="20" || roleCode == "27"){//10级管理员 或是系统管理员
  Group_sql="select username,realname,ID from t_b_user where  userOffice like '%"+safeSql(offic)+"%' and role=12";
@@ -141,7 +141,7 @@ else if(roleCode=="14" ){
  Group_sql="select Userphoto,username,realname from t_b_user where userArea='"+safeSql(userAreaCode)+"' ";
 }
 else if(roleCode=="15" || roleCode=="16" ){
- Group_sql="select Userphoto,username,realname from t_b_user where BusLeCode in (select BusLeCode from t_b_businesssalle ) ";
+ Group_sql="select Userphoto,username,realname from t_b_user where BusLeCode='"+safeSql(userBusLe)+"' ";
 }
 else if( roleCode == "17" || roleCode == "1" || roleCode=="20" || roleCode == "27"){//10级管理员 或是系统管理员
  Group_sql="select Userphoto,username,realname from t_b_user where  1=1";
@@ -178,7 +178,7 @@ if(roleCode=="13" ){
 else if(roleCode=="15" || roleCode=="16")
 {
  Group_sql="Select row_number() over(order by tb.AreaCode) as rowindex, tb.AreaCode,tb.AreaName,ti.BusLeName,tk.incname,tu.realname,tb.other,tb.state,tu.Userphoto from t_b_Area tb ";
- Group_sql+=" inner join t_b_BusinessSalle ti on tb.BusLeCode=ti.BusLeCode and ti.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+ Group_sql+=" inner join t_b_BusinessSalle ti on tb.BusLeCode=ti.BusLeCode and ti.BusLeCode='"+safeSql(userBusLe)+"'";
  Group_sql+=" inner join t_b_inc tk on ti.inccode=tk.inccode  inner join t_B_user tu on tb.usercode=tu.username where 1=1 ";
 }
  else if(roleCode == "17" || roleCode == "1" || roleCode=="20" || roleCode == "27"){//10级管理员 或是系统管理员
@@ -217,7 +217,7 @@ if(roleCode=="13" ){
 else if(roleCode=="15" || roleCode=="16")
 {
  Group_sql="Select row_number() over(order by tb.AreaCode) as rowindex, tb.AreaCode,tb.AreaName,ti.BusLeName,tk.incname,tu.realname,tb.other,tb.state,tu.Userphoto from t_b_Area tb ";
- Group_sql+=" inner join t_b_BusinessSalle ti on tb.BusLeCode=ti.BusLeCode and ti.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+ Group_sql+=" inner join t_b_BusinessSalle ti on tb.BusLeCode=ti.BusLeCode and ti.BusLeCode='"+safeSql(userBusLe)+"'";
  Group_sql+=" inner join t_b_inc tk on ti.inccode=tk.inccode  left join t_B_user tu on tb.AreaCode=tu.userarea  and tu.role='14' where 1=1 ";
 }
  else if(roleCode == "17" || roleCode == "1"  || roleCode=="20" || roleCode == "27"){//10级管理员 或是系统管理员
@@ -254,7 +254,7 @@ if(roleCode=="13" ){
 else if(roleCode=="15" || roleCode=="16")
 {
  Group_sql="Select count(*)T_count from t_b_Area tb ";
- Group_sql+=" inner join t_b_BusinessSalle ti on tb.BusLeCode=ti.BusLeCode and ti.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+ Group_sql+=" inner join t_b_BusinessSalle ti on tb.BusLeCode=ti.BusLeCode and ti.BusLeCode='"+safeSql(userBusLe)+"'";
  Group_sql+=" inner join t_b_inc tk on ti.inccode=tk.inccode  left join t_B_user tu on tb.AreaCode=tu.userarea  and tu.role='14' where 1=1  ";
 }
  else if(roleCode == "17" || roleCode == "1"  || roleCode=="20" || roleCode == "27"){//10级管理员 或是系统管理员
@@ -284,7 +284,7 @@ if(roleCode=="15" || roleCode=="16" )
  // rowindex numbers rows from the newest createdate down, starting at 1. The caller can cut a page
  // with a range on rowindex, such as 11 to 20 for page 2 of size 10.
  Group_sql="Select row_number() over(order by tb.createdate desc) as rowindex, tb.InDanceCode,tb.InDanceName,ti.BusLeName,tk.incname,tu.realname,tb.other,tb.state,tu.Userphoto from t_b_Intendance tb ";
- Group_sql+=" inner join t_b_BusinessSalle ti on tb.BusLeCode=ti.BusLeCode and ti.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+ Group_sql+=" inner join t_b_BusinessSalle ti on tb.BusLeCode=ti.BusLeCode and ti.BusLeCode='"+safeSql(userBusLe)+"'";
  Group_sql+=" inner join t_b_inc tk on ti.inccode=tk.inccode  inner join t_B_user tu on tb.usercode=tu.username where 1=1 and tb.state=1 ";
 }else if(roleCode == "17" || roleCode == "1" || roleCode=="20" || roleCode == "27"){//10级管理员 或是系统管理员
   Group_sql="Select row_number() over(order by tb.createdate desc) as rowindex, tb.InDanceCode,tb.InDanceName,ti.BusLeName,tk.incname,tu.realname,tb.other,tb.state,tu.Userphoto from t_b_Intendance tb ";
@@ -306,7 +306,7 @@ string Group_sql="";
 if(roleCode=="15" || roleCode=="16" )
 {
  Group_sql="Select count(*)T_count from t_b_Intendance tb ";
- Group_sql+=" inner join t_b_BusinessSalle ti on tb.BusLeCode=ti.BusLeCode and ti.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+ Group_sql+=" inner join t_b_BusinessSalle ti on tb.BusLeCode=ti.BusLeCode and ti.BusLeCode='"+safeSql(userBusLe)+"'";
  Group_sql+=" inner join t_b_inc tk on ti.inccode=tk.inccode  inner join t_B_user tu on tb.usercode=tu.username where 1=1 and tb.state=1 ";
 }
  else if(roleCode == "17" || roleCode == "1" || roleCode=="20" || roleCode == "27"){//10级管理员 或是系统管理员
@@ -335,7 +335,7 @@ if(roleCode=="13" ){
 else if(roleCode=="15" || roleCode=="16")
 {
  Group_sql="Select row_number() over(order by tb.createdate desc) as rowindex, tb.BusLeCode,tb.BusLeName,ti.incname,tu.realname,tb.other,tb.state,tu.Userphoto from t_b_BusinessSalle tb";
- Group_sql+=" inner join t_b_inc ti on tb.inccode=ti.inccode  inner join t_B_user tu on tb.usercode=tu.username where 1=1  and tb.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+ Group_sql+=" inner join t_b_inc ti on tb.inccode=ti.inccode  inner join t_B_user tu on tb.usercode=tu.username where 1=1  and tb.BusLeCode='"+safeSql(userBusLe)+"'";
 }
  else if(roleCode == "17" || roleCode == "1" || roleCode=="20" || roleCode == "27"){//10级管理员 或是系统管理员
   Group_sql="Select row_number() over(order by tb.createdate desc) as rowindex, tb.BusLeCode,tb.BusLeName,ti.incname,tu.realname,tb.other,tb.state,tu.Userphoto from t_b_BusinessSalle tb";
@@ -364,7 +364,7 @@ if(roleCode=="13" ){
 else if(roleCode=="15" || roleCode=="16")
 {
  Group_sql="Select count(*)T_count from t_b_BusinessSalle tb";
- Group_sql+=" inner join t_b_inc ti on tb.inccode=ti.inccode  inner join t_B_user tu on tb.usercode=tu.username where 1=1  and tb.BusLeCode in (select BusLeCode from t_b_businesssalle )";
+ Group_sql+=" inner join t_b_inc ti on tb.inccode=ti.inccode  inner join t_B_user tu on tb.usercode=tu.username where 1=1  and tb.BusLeCode='"+safeSql(userBusLe)+"'";
 }
  else if(roleCode == "17" || roleCode == "1" || roleCode=="20" || roleCode == "27"){//10级管理员 或是系统管理员
   Group_sql="Select count(*)T_count from t_b_BusinessSalle tb";

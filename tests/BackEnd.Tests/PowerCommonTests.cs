@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Data;
+using System.Linq;
 using LQ_MSEC.DbUtility;
 using MySqlConnector;
 using RalsaTec;
@@ -41,7 +42,7 @@ namespace BackEnd.Tests
         {
             AssertScoped(PowerCommon.getAreaQuery("14", Area, Inc, Bus), PowerCommon.getAreaQuery("1", Area, Inc, Bus), "tb.areacode='A''x'");
             AssertScoped(PowerCommon.getCountAreaQuery("13", Area, Inc, Bus), PowerCommon.getCountAreaQuery("1", Area, Inc, Bus), "tb.areacode='A''x'");
-            AssertScoped(PowerCommon.getIntendanceQuery("15", Area, Inc, Bus), PowerCommon.getIntendanceQuery("1", Area, Inc, Bus), "ti.BusLeCode in (select");
+            AssertScoped(PowerCommon.getIntendanceQuery("15", Area, Inc, Bus), PowerCommon.getIntendanceQuery("1", Area, Inc, Bus), "ti.BusLeCode='B''x'");
         }
 
         [Fact]
@@ -109,6 +110,7 @@ namespace BackEnd.Tests
             Assert.EndsWith("roleid not in(20,27,17,1,15)", PowerCommon.GetRolePower("15"));
             Assert.EndsWith("roleid not in(1) ", PowerCommon.GetRolePower("1"));
             Assert.EndsWith("roleid!=1", PowerCommon.GetRolePower("99"));
+            Assert.EndsWith("roleid not in(20,27,17,1,15,16,14,13,12)", PowerCommon.GetRolePower("18"));
         }
 
         [Fact]
@@ -162,8 +164,76 @@ namespace BackEnd.Tests
         [Fact]
         public void PhotosOfAnAreaFilterTheAreaCode()
         {
-            Assert.Contains("area.Areacode='A''x'", PowerCommon.getImgQuery("14", Area, Inc, Bus, Office, User));
-            Assert.Contains("area.Areacode='A''x'", PowerCommon.getCountImgQuery("14", Area, Inc, Bus, Office, User));
+            const string filter = "inner join t_b_Area  area on u.userarea=area.Areacode and area.Areacode='A''x'";
+            Assert.Contains(filter, PowerCommon.getImgQuery("14", Area, Inc, Bus, Office, User));
+            Assert.Contains(filter, PowerCommon.getCountImgQuery("14", Area, Inc, Bus, Office, User));
+        }
+
+        [Fact]
+        public void BusinessLineManagersSeeOnlyTheirBusinessLine()
+        {
+            Assert.Contains("tp.BusLeCode='B''x'", PowerCommon.getWorkCheckQuery("15", Area, Inc, Bus, Office));
+            Assert.Contains("tp.BusLeCode='B''x'", PowerCommon.getCountWorkCheckQuery("16", Area, Inc, Bus, Office));
+            Assert.Contains("te.BusLeCode='B''x'", PowerCommon.getCheckFlowQuery("15", Area, Inc, Bus, Office));
+            Assert.Contains("te.BusLeCode='B''x'", PowerCommon.getCountCheckFlowQuery("16", Area, Inc, Bus, Office));
+            Assert.Contains("and BusLeCode='B''x'", PowerCommon.getLineUser("16", Area, Inc, Bus, Office, ""));
+        }
+
+        [Fact]
+        public void LineTerminalsOfAnAreaOrBusinessLineAreFilteredByInnerJoins()
+        {
+            foreach (var (role, filter) in new[] { ("14", "inner join t_B_area ta on tv.areacode=ta.areacode and ta.areacode='A''x'"),
+                ("15", "inner join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode and tk.BusLeCode='B''x'") })
+            {
+                Assert.Contains(filter, PowerCommon.getLineTerminalQuery(role, Area, Inc, Bus, Office, User));
+                Assert.Contains(filter, PowerCommon.getCountLineTerminalQuery(role, Area, Inc, Bus, Office, User));
+            }
+        }
+
+        /// <summary>Office O2 in area A2 and business line B2, and line L2 (state 1) of O2 kept by u1.</summary>
+        private static void AddSecondOrganisation()
+        {
+            Exec("insert into t_b_businesssalle(BusLeCode,BusLeName,IncCode) values('B2','Bus two','I1')");
+            Exec("insert into t_b_area(AreaCode,AreaName,BusLeCode) values('A2','Area two','B2')");
+            Exec("insert into t_b_office(ofcCode,ofcName,AreaCode) values('O2','Office two','A2')");
+            Exec("insert into t_b_line(LineCode,LineName,ofcCode,state) values('L2','Line two','O2',1)");
+            Exec("insert into t_b_lineuser(LineCode,UserCode) values('L2','u1')");
+        }
+
+        [Fact]
+        public void TerminalsAreScopedToTheOfficeAreaOrBusinessLine()
+        {
+            Reset();
+            AddOrganisation();
+            AddSecondOrganisation();
+            Exec("insert into t_b_terminal(TelCode,Telname) values('T1','One'),('T2','Two')");
+            Exec("insert into t_b_linetemainal(LineCode,TelCode) values('L1','T1'),('L2','T2')");
+
+            foreach (var (role, rows) in new[] { ("13", 1), ("14", 1), ("15", 1), ("1", 2) })
+            {
+                DataSet list = AosySql.ExecuteforDataSet(PowerCommon.getTelQuery(role, "A1", "I1", "B1", "O1", "u1"));
+                DataSet count = AosySql.ExecuteforDataSet(PowerCommon.getCountTelQuery(role, "A1", "I1", "B1", "O1", "u1"));
+                Assert.Equal(rows, list.Tables[0].Rows.Count);
+                Assert.Equal((long)rows, count.Tables[0].Rows[0]["T_count"]);
+            }
+        }
+
+        [Fact]
+        public void LinesOfTheBusinessLineAreListedAndCountedWithOrWithoutALineUser()
+        {
+            Reset();
+            AddOrganisation();
+            AddSecondOrganisation();
+            Exec("insert into t_b_line(LineCode,LineName,ofcCode,state) values('L3','Line three','O1',1)");
+            Exec("insert into t_b_user(UserName,realname) values('u1','Kim')");
+
+            foreach (string sql in new[] { PowerCommon.getSearchLineTerminal("15", "A1", "I1", "B1", "O1", "Line"), PowerCommon.getLineUserQuery("15", "A1", "I1", "B1", "O1") })
+            {
+                DataSet list = AosySql.ExecuteforDataSet(sql);
+                Assert.Equal(new[] { "L1", "L3" }, list.Tables[0].Rows.Cast<DataRow>().Select(row => (string)row["linecode"]).OrderBy(code => code));
+            }
+            DataSet count = AosySql.ExecuteforDataSet(PowerCommon.getCountLineUserQuery("15", "A1", "I1", "B1", "O1"));
+            Assert.Equal(2L, count.Tables[0].Rows[0]["T_count"]);
         }
 
         [Fact]
