@@ -45,7 +45,7 @@ namespace RalsaTec
             }
             else if (userName.Length == 0 || userPwd.Length == 0)
             {
-                model.UserName = "02";                    // 用户名或者密码不能为空
+                model.UserName = "001";                   // 用户名或者密码不能为空
             }
             else
             {

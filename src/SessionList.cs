@@ -8,8 +8,8 @@ namespace RalsaTec
     public class SessionList
     {
         /// <summary>
-        /// Shared by all request threads; the synchronized wrapper guards single calls, not
-        /// read-then-act sequences.
+        /// Shared by all request threads; the synchronized wrapper guards single calls, and the
+        /// sweeper locks SyncRoot for its read-then-act sequence.
         /// </summary>
         public static Hashtable hsTable = Hashtable.Synchronized(new Hashtable());
 
@@ -26,26 +26,30 @@ namespace RalsaTec
         {
             while (true)
             {
-                int size = hsTable.Count;
-                if (size > 0)
+                // Holding SyncRoot keeps request threads from adding or removing sessions
+                // while the keys are counted, copied and read.
+                lock (hsTable.SyncRoot)
                 {
-                    string[] tmpArr = new string[size];
-                    // Keys are copied first so entries can be removed while looping.
-                    hsTable.Keys.CopyTo(tmpArr, 0);
-
-                    for (int i = 0; i < size; i++)
+                    int size = hsTable.Count;
+                    if (size > 0)
                     {
-                        string tmpkey = tmpArr[i];
-                        // Another thread may remove the key between the copy and this read.
-                        UserInfo model = (UserInfo)hsTable[tmpkey];
-                        TimeSpan nowTime = new TimeSpan(DateTime.Now.Ticks);
-                        TimeSpan useTime = new TimeSpan(DateTime.Parse(model.LastLoginDate.ToString()).Ticks);
-                        TimeSpan twoTimes = nowTime.Subtract(useTime).Duration();
-                        // The whole gap in minutes is compared with 20.
-                        int minutes = (int)twoTimes.TotalMinutes;
-                        if (minutes >= 20)
+                        string[] tmpArr = new string[size];
+                        // Keys are copied first so entries can be removed while looping.
+                        hsTable.Keys.CopyTo(tmpArr, 0);
+
+                        for (int i = 0; i < size; i++)
                         {
-                            hsTable.Remove(tmpkey);
+                            string tmpkey = tmpArr[i];
+                            UserInfo model = (UserInfo)hsTable[tmpkey];
+                            TimeSpan nowTime = new TimeSpan(DateTime.Now.Ticks);
+                            TimeSpan useTime = new TimeSpan(DateTime.Parse(model.LastLoginDate.ToString()).Ticks);
+                            TimeSpan twoTimes = nowTime.Subtract(useTime).Duration();
+                            // The whole gap in minutes is compared with 20.
+                            int minutes = (int)twoTimes.TotalMinutes;
+                            if (minutes >= 20)
+                            {
+                                hsTable.Remove(tmpkey);
+                            }
                         }
                     }
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Security;
 using System.Xml;
 using LQ_MSEC.DbUtility;
 using WORK.INI;
@@ -83,8 +84,8 @@ namespace RalsaTec
                         // cannot read throws here rather than returning "02".
                         if (DateTime.Compare(DateTime.Parse(tmpLineDrs[0]["createDate"].ToString()), DateTime.Parse(nowTime)) > 0)
                         {
-                            lineXML = lineXML + "<lineInfo><SynId>" + tmpLineDrs[0]["linecode"].ToString().Trim() +
-                             "</SynId><SynType>2</SynType><SynName>" + tmpLineDrs[0]["lineName"].ToString().Trim() +
+                            lineXML = lineXML + "<lineInfo><SynId>" + SecurityElement.Escape(tmpLineDrs[0]["linecode"].ToString().Trim()) +
+                             "</SynId><SynType>2</SynType><SynName>" + SecurityElement.Escape(tmpLineDrs[0]["lineName"].ToString().Trim()) +
                              "</SynName></lineInfo>";
                         }
                         // Removing the matched row is what makes the following loop list only rows
@@ -97,15 +98,15 @@ namespace RalsaTec
                     }
                     else
                     {
-                        // The client's own text is echoed back unescaped as the id to delete.
-                        lineXML = lineXML + "<lineInfo><SynId>" + linenodes[i].InnerText + "</SynId><SynType>3</SynType></lineInfo>";
+                        // The client's own text is echoed back, escaped, as the id to delete.
+                        lineXML = lineXML + "<lineInfo><SynId>" + SecurityElement.Escape(linenodes[i].InnerText) + "</SynId><SynType>3</SynType></lineInfo>";
                     }
                 }
                 // Rows still left are new to the client and carry their name so it can add them.
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
-                    lineXML = lineXML + "<lineInfo><SynId>" + ds.Tables[0].Rows[i]["linecode"].ToString().Trim()
-                        + "</SynId><SynType>0</SynType><SynName>" + ds.Tables[0].Rows[i]["lineName"].ToString().Trim()
+                    lineXML = lineXML + "<lineInfo><SynId>" + SecurityElement.Escape(ds.Tables[0].Rows[i]["linecode"].ToString().Trim())
+                        + "</SynId><SynType>0</SynType><SynName>" + SecurityElement.Escape(ds.Tables[0].Rows[i]["lineName"].ToString().Trim())
                         + "</SynName></lineInfo>";
                 }
 
@@ -118,8 +119,8 @@ namespace RalsaTec
                     {
                         if (DateTime.Compare(DateTime.Parse(tmpTerminalDrs[0]["createDate"].ToString()), DateTime.Parse(nowTime)) > 0)
                         {
-                            TelTypeXML = TelTypeXML + "<terminalTypeInfo><SynId>" + tmpTerminalDrs[0]["TelTypeCode"].ToString().Trim() +
-                             "</SynId><SynType>2</SynType><SynName>" + tmpTerminalDrs[0]["TelTypeName"].ToString().Trim() +
+                            TelTypeXML = TelTypeXML + "<terminalTypeInfo><SynId>" + SecurityElement.Escape(tmpTerminalDrs[0]["TelTypeCode"].ToString().Trim()) +
+                             "</SynId><SynType>2</SynType><SynName>" + SecurityElement.Escape(tmpTerminalDrs[0]["TelTypeName"].ToString().Trim()) +
                              "</SynName></terminalTypeInfo>";
                         }
                         ds.Tables[1].Rows.Remove(tmpTerminalDrs[0]);
@@ -127,13 +128,13 @@ namespace RalsaTec
                     }
                     else
                     {
-                        TelTypeXML = TelTypeXML + "<terminalTypeInfo><SynId>" + terminalnodes[i].InnerText + "</SynId><SynType>3</SynType></terminalTypeInfo>";
+                        TelTypeXML = TelTypeXML + "<terminalTypeInfo><SynId>" + SecurityElement.Escape(terminalnodes[i].InnerText) + "</SynId><SynType>3</SynType></terminalTypeInfo>";
                     }
                 }
                 for (int i = 0; i < ds.Tables[1].Rows.Count; i++)
                 {
-                    TelTypeXML = TelTypeXML + "<terminalTypeInfo><SynId>" + ds.Tables[1].Rows[i]["TelTypeCode"].ToString().Trim()
-                        + "</SynId><SynType>0</SynType><SynName>" + ds.Tables[1].Rows[i]["TelTypeName"].ToString().Trim()
+                    TelTypeXML = TelTypeXML + "<terminalTypeInfo><SynId>" + SecurityElement.Escape(ds.Tables[1].Rows[i]["TelTypeCode"].ToString().Trim())
+                        + "</SynId><SynType>0</SynType><SynName>" + SecurityElement.Escape(ds.Tables[1].Rows[i]["TelTypeName"].ToString().Trim())
                         + "</SynName></terminalTypeInfo>";
                 }
 
@@ -147,8 +148,8 @@ namespace RalsaTec
                     {
                         if (DateTime.Compare(DateTime.Parse(tmpDealerDrs[0]["createDate"].ToString()), DateTime.Parse(nowTime)) > 0)
                         {
-                            dealerXML = dealerXML + "<dealerInfo><SynId>" + tmpDealerDrs[0]["DlerCode"].ToString().Trim() +
-                             "</SynId><SynType>2</SynType><SynName>" + tmpDealerDrs[0]["DlerName"].ToString().Trim() +
+                            dealerXML = dealerXML + "<dealerInfo><SynId>" + SecurityElement.Escape(tmpDealerDrs[0]["DlerCode"].ToString().Trim()) +
+                             "</SynId><SynType>2</SynType><SynName>" + SecurityElement.Escape(tmpDealerDrs[0]["DlerName"].ToString().Trim()) +
                              "</SynName></dealerInfo>";
                         }
                         ds.Tables[2].Rows.Remove(tmpDealerDrs[0]);
@@ -156,29 +157,29 @@ namespace RalsaTec
                     }
                     else
                     {
-                        dealerXML = dealerXML + "<dealerInfo><SynId>" + dealernodes[i].InnerText + "</SynId><SynType>3</SynType></dealerInfo>";
+                        dealerXML = dealerXML + "<dealerInfo><SynId>" + SecurityElement.Escape(dealernodes[i].InnerText) + "</SynId><SynType>3</SynType></dealerInfo>";
                     }
                 }
                 for (int i = 0; i < ds.Tables[2].Rows.Count; i++)
                 {
-                    dealerXML = dealerXML + "<dealerInfo><SynId>" + ds.Tables[2].Rows[i]["DlerCode"].ToString().Trim()
-                        + "</SynId><SynType>0</SynType><SynName>" + ds.Tables[2].Rows[i]["DlerName"].ToString().Trim()
+                    dealerXML = dealerXML + "<dealerInfo><SynId>" + SecurityElement.Escape(ds.Tables[2].Rows[i]["DlerCode"].ToString().Trim())
+                        + "</SynId><SynType>0</SynType><SynName>" + SecurityElement.Escape(ds.Tables[2].Rows[i]["DlerName"].ToString().Trim())
                         + "</SynName></dealerInfo>";
                 }
 
 
-                // Same steps against table 3; the name comes from the joined product row and may
-                // be empty when the join finds none.
+                // Same steps against table 3; the name and date come from the joined product row
+                // and are empty when the join finds none, and such an item is not marked changed.
                 XmlNodeList benpinnodes = nodeList[0].SelectNodes("benpin");
                 for (int i = 0; i < benpinnodes.Count; i++)
                 {
                     DataRow[] tmpBenpinDrs = ds.Tables[3].Select("ProductCode='" + FilterLiteral(benpinnodes[i].InnerText) + "'");
                     if (tmpBenpinDrs != null && tmpBenpinDrs.Length > 0)
                     {
-                        if (DateTime.Compare(DateTime.Parse(tmpBenpinDrs[0]["createDate"].ToString()), DateTime.Parse(nowTime)) > 0)
+                        if (!tmpBenpinDrs[0].IsNull("createDate") && DateTime.Compare(DateTime.Parse(tmpBenpinDrs[0]["createDate"].ToString()), DateTime.Parse(nowTime)) > 0)
                         {
-                            benpinXML = benpinXML + "<benpin><SynId>" + tmpBenpinDrs[0]["ProductCode"].ToString().Trim() +
-                             "</SynId><SynType>2</SynType><SynName>" + tmpBenpinDrs[0]["ProductName"].ToString().Trim() +
+                            benpinXML = benpinXML + "<benpin><SynId>" + SecurityElement.Escape(tmpBenpinDrs[0]["ProductCode"].ToString().Trim()) +
+                             "</SynId><SynType>2</SynType><SynName>" + SecurityElement.Escape(tmpBenpinDrs[0]["ProductName"].ToString().Trim()) +
                              "</SynName></benpin>";
                         }
                         ds.Tables[3].Rows.Remove(tmpBenpinDrs[0]);
@@ -186,13 +187,13 @@ namespace RalsaTec
                     }
                     else
                     {
-                        benpinXML = benpinXML + "<benpin><SynId>" + benpinnodes[i].InnerText + "</SynId><SynType>3</SynType></benpin>";
+                        benpinXML = benpinXML + "<benpin><SynId>" + SecurityElement.Escape(benpinnodes[i].InnerText) + "</SynId><SynType>3</SynType></benpin>";
                     }
                 }
                 for (int i = 0; i < ds.Tables[3].Rows.Count; i++)
                 {
-                    benpinXML = benpinXML + "<benpin><SynId>" + ds.Tables[3].Rows[i]["ProductCode"].ToString().Trim()
-                        + "</SynId><SynType>0</SynType><SynName>" + ds.Tables[3].Rows[i]["ProductName"].ToString().Trim()
+                    benpinXML = benpinXML + "<benpin><SynId>" + SecurityElement.Escape(ds.Tables[3].Rows[i]["ProductCode"].ToString().Trim())
+                        + "</SynId><SynType>0</SynType><SynName>" + SecurityElement.Escape(ds.Tables[3].Rows[i]["ProductName"].ToString().Trim())
                         + "</SynName></benpin>";
                 }
 
@@ -204,10 +205,10 @@ namespace RalsaTec
                     DataRow[] tmpJingpinDrs = ds.Tables[4].Select("VieId='" + FilterLiteral(jingpinnodes[i].InnerText) + "'");
                     if (tmpJingpinDrs != null && tmpJingpinDrs.Length > 0)
                     {
-                        if (DateTime.Compare(DateTime.Parse(tmpJingpinDrs[0]["createDate"].ToString()), DateTime.Parse(nowTime)) > 0)
+                        if (!tmpJingpinDrs[0].IsNull("createDate") && DateTime.Compare(DateTime.Parse(tmpJingpinDrs[0]["createDate"].ToString()), DateTime.Parse(nowTime)) > 0)
                         {
-                            jingpinXML = jingpinXML + "<jingpin><SynId>" + tmpJingpinDrs[0]["VieId"].ToString().Trim() +
-                             "</SynId><SynType>2</SynType><SynName>" + tmpJingpinDrs[0]["ProductName"].ToString().Trim() +
+                            jingpinXML = jingpinXML + "<jingpin><SynId>" + SecurityElement.Escape(tmpJingpinDrs[0]["VieId"].ToString().Trim()) +
+                             "</SynId><SynType>2</SynType><SynName>" + SecurityElement.Escape(tmpJingpinDrs[0]["ProductName"].ToString().Trim()) +
                              "</SynName></jingpin>";
                         }
                         ds.Tables[4].Rows.Remove(tmpJingpinDrs[0]);
@@ -215,13 +216,13 @@ namespace RalsaTec
                     }
                     else
                     {
-                        jingpinXML = jingpinXML + "<jingpin><SynId>" + jingpinnodes[i].InnerText + "</SynId><SynType>3</SynType></jingpin>";
+                        jingpinXML = jingpinXML + "<jingpin><SynId>" + SecurityElement.Escape(jingpinnodes[i].InnerText) + "</SynId><SynType>3</SynType></jingpin>";
                     }
                 }
                 for (int i = 0; i < ds.Tables[4].Rows.Count; i++)
                 {
-                    jingpinXML = jingpinXML + "<jingpin><SynId>" + ds.Tables[4].Rows[i]["VieId"].ToString().Trim()
-                        + "</SynId><SynType>0</SynType><SynName>" + ds.Tables[4].Rows[i]["ProductName"].ToString().Trim()
+                    jingpinXML = jingpinXML + "<jingpin><SynId>" + SecurityElement.Escape(ds.Tables[4].Rows[i]["VieId"].ToString().Trim())
+                        + "</SynId><SynType>0</SynType><SynName>" + SecurityElement.Escape(ds.Tables[4].Rows[i]["ProductName"].ToString().Trim())
                         + "</SynName></jingpin>";
                 }
                 // Sections always appear in this order; an empty string means nothing needs

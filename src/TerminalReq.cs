@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using System.Data;
+using System.Security;
 using LQ_MSEC.DbUtility;
 
 namespace RalsaTec
@@ -86,18 +87,18 @@ namespace RalsaTec
                 DataSet dataset = AosySql.ExecuteforDataSet(sql);
                 if (dataset != null && dataset.Tables[0].Rows.Count > 0)
                 {
-                    string ReturnResult = "<TelCode>" + dataset.Tables[0].Rows[0]["TelCode"].ToString() + "</TelCode>";
-                    ReturnResult += "<Telname>" + dataset.Tables[0].Rows[0]["Telname"].ToString() + "</Telname>";
-                    ReturnResult += "<TelTypeCode>" + dataset.Tables[0].Rows[0]["TelTypeCode"].ToString() + "</TelTypeCode>";
-                    ReturnResult += "<TelAddress>" + dataset.Tables[0].Rows[0]["TelAddress"].ToString() + "</TelAddress>";
-                    ReturnResult += "<Tel_X>" + dataset.Tables[0].Rows[0]["Tel_X"].ToString() + "</Tel_X>";
-                    ReturnResult += "<Tel_Y>" + dataset.Tables[0].Rows[0]["Tel_Y"].ToString() + "</Tel_Y>";
-                    ReturnResult += "<TelCapacity>" + dataset.Tables[0].Rows[0]["TelCapacity"].ToString() + "</TelCapacity>";
-                    ReturnResult += "<telState>" + dataset.Tables[0].Rows[0]["telState"].ToString() + "</telState>";
-                    ReturnResult += "<KeyUser>" + dataset.Tables[0].Rows[0]["KeyUser"].ToString() + "</KeyUser>";
-                    ReturnResult += "<KeyUserTel>" + dataset.Tables[0].Rows[0]["KeyUserTel"].ToString() + "</KeyUserTel>";
-                    ReturnResult += "<DlerCode>" + dataset.Tables[0].Rows[0]["DlerCode"].ToString() + "</DlerCode>";
-                    ReturnResult += "<LineCode>" + dataset.Tables[0].Rows[0]["LineCode"].ToString() + "</LineCode>";
+                    string ReturnResult = "<TelCode>" + SecurityElement.Escape(dataset.Tables[0].Rows[0]["TelCode"].ToString()) + "</TelCode>";
+                    ReturnResult += "<Telname>" + SecurityElement.Escape(dataset.Tables[0].Rows[0]["Telname"].ToString()) + "</Telname>";
+                    ReturnResult += "<TelTypeCode>" + SecurityElement.Escape(dataset.Tables[0].Rows[0]["TelTypeCode"].ToString()) + "</TelTypeCode>";
+                    ReturnResult += "<TelAddress>" + SecurityElement.Escape(dataset.Tables[0].Rows[0]["TelAddress"].ToString()) + "</TelAddress>";
+                    ReturnResult += "<Tel_X>" + SecurityElement.Escape(dataset.Tables[0].Rows[0]["Tel_X"].ToString()) + "</Tel_X>";
+                    ReturnResult += "<Tel_Y>" + SecurityElement.Escape(dataset.Tables[0].Rows[0]["Tel_Y"].ToString()) + "</Tel_Y>";
+                    ReturnResult += "<TelCapacity>" + SecurityElement.Escape(dataset.Tables[0].Rows[0]["TelCapacity"].ToString()) + "</TelCapacity>";
+                    ReturnResult += "<telState>" + SecurityElement.Escape(dataset.Tables[0].Rows[0]["telState"].ToString()) + "</telState>";
+                    ReturnResult += "<KeyUser>" + SecurityElement.Escape(dataset.Tables[0].Rows[0]["KeyUser"].ToString()) + "</KeyUser>";
+                    ReturnResult += "<KeyUserTel>" + SecurityElement.Escape(dataset.Tables[0].Rows[0]["KeyUserTel"].ToString()) + "</KeyUserTel>";
+                    ReturnResult += "<DlerCode>" + SecurityElement.Escape(dataset.Tables[0].Rows[0]["DlerCode"].ToString()) + "</DlerCode>";
+                    ReturnResult += "<LineCode>" + SecurityElement.Escape(dataset.Tables[0].Rows[0]["LineCode"].ToString()) + "</LineCode>";
                     return ReturnResult;
                 }
                 else
@@ -215,12 +216,12 @@ namespace RalsaTec
                     for (int i = 0; i < dataset.Tables[0].Rows.Count; i++)
                     {
                         Result += "<TerminalList>";
-                        Result += "<TelCode>" + dataset.Tables[0].Rows[i]["TelCode"].ToString() + "</TelCode>";
-                        Result += "<TelName>" + dataset.Tables[0].Rows[i]["TelName"].ToString() + "</TelName>";
-                        Result += "<TelTypeName>" + dataset.Tables[0].Rows[i]["TelTypeName"].ToString() + "</TelTypeName>";
-                        Result += "<TelAddress>" + dataset.Tables[0].Rows[i]["TelAddress"].ToString() + "</TelAddress>";
-                        Result += "<LineName>" + dataset.Tables[0].Rows[i]["LineName"].ToString() + "</LineName>";
-                        Result += "<TelPtltypeName>" + dataset.Tables[0].Rows[i]["TelPtltypeName"].ToString() + "</TelPtltypeName>";
+                        Result += "<TelCode>" + SecurityElement.Escape(dataset.Tables[0].Rows[i]["TelCode"].ToString()) + "</TelCode>";
+                        Result += "<TelName>" + SecurityElement.Escape(dataset.Tables[0].Rows[i]["TelName"].ToString()) + "</TelName>";
+                        Result += "<TelTypeName>" + SecurityElement.Escape(dataset.Tables[0].Rows[i]["TelTypeName"].ToString()) + "</TelTypeName>";
+                        Result += "<TelAddress>" + SecurityElement.Escape(dataset.Tables[0].Rows[i]["TelAddress"].ToString()) + "</TelAddress>";
+                        Result += "<LineName>" + SecurityElement.Escape(dataset.Tables[0].Rows[i]["LineName"].ToString()) + "</LineName>";
+                        Result += "<TelPtltypeName>" + SecurityElement.Escape(dataset.Tables[0].Rows[i]["TelPtltypeName"].ToString()) + "</TelPtltypeName>";
                         Result += "</TerminalList>";
                     }
                     return Result;
@@ -330,7 +331,7 @@ namespace RalsaTec
                 bool result = AosySql.ExecuteforBool(sql);
                 if (result)
                 {
-                    return "<SysCode>" + SysCode + "</SysCode>";
+                    return "<SysCode>" + SecurityElement.Escape(SysCode) + "</SysCode>";
                 }
                 else
                 {
@@ -366,25 +367,25 @@ namespace RalsaTec
                         string resultStr = "";
                         if (dataset.Tables[1].Rows.Count > 0)
                         {
-                            resultStr = "<PersonList><SysCode></SysCode><TelLMName>" + dataset.Tables[1].Rows[0]["KeyUser"].ToString() + "</TelLMName>";
-                            resultStr += "<TelLMHandSet>" + dataset.Tables[1].Rows[0]["KeyUserTel"].ToString() + "</TelLMHandSet>";
-                            resultStr += "<TelLMtel>" + dataset.Tables[1].Rows[0]["KeyTel"].ToString() + "</TelLMtel>";
-                            resultStr += "<TelLMQQ>" + dataset.Tables[1].Rows[0]["keyQQ"].ToString() + "</TelLMQQ>";
-                            resultStr += "<TelLMEmail>" + dataset.Tables[1].Rows[0]["KeYEmail"].ToString() + "</TelLMEmail>";
-                            resultStr += "<TelLMBirthday>" + dataset.Tables[1].Rows[0]["keyBirthday"].ToString() + "</TelLMBirthday>";
-                            resultStr += "<TelLMDuty>" + dataset.Tables[1].Rows[0]["keyDuty"].ToString() + "</TelLMDuty>";
+                            resultStr = "<PersonList><SysCode></SysCode><TelLMName>" + SecurityElement.Escape(dataset.Tables[1].Rows[0]["KeyUser"].ToString()) + "</TelLMName>";
+                            resultStr += "<TelLMHandSet>" + SecurityElement.Escape(dataset.Tables[1].Rows[0]["KeyUserTel"].ToString()) + "</TelLMHandSet>";
+                            resultStr += "<TelLMtel>" + SecurityElement.Escape(dataset.Tables[1].Rows[0]["KeyTel"].ToString()) + "</TelLMtel>";
+                            resultStr += "<TelLMQQ>" + SecurityElement.Escape(dataset.Tables[1].Rows[0]["keyQQ"].ToString()) + "</TelLMQQ>";
+                            resultStr += "<TelLMEmail>" + SecurityElement.Escape(dataset.Tables[1].Rows[0]["KeYEmail"].ToString()) + "</TelLMEmail>";
+                            resultStr += "<TelLMBirthday>" + SecurityElement.Escape(dataset.Tables[1].Rows[0]["keyBirthday"].ToString()) + "</TelLMBirthday>";
+                            resultStr += "<TelLMDuty>" + SecurityElement.Escape(dataset.Tables[1].Rows[0]["keyDuty"].ToString()) + "</TelLMDuty>";
                             resultStr += "</PersonList>";
                         }
 
                         foreach (DataRow _row in dataset.Tables[0].Rows)
                         {
-                            resultStr += "<PersonList><SysCode>" + _row["SysCode"].ToString() + "</SysCode><TelLMName>" + _row["TelLMName"].ToString() + "</TelLMName>";
-                            resultStr += "<TelLMHandSet>" + _row["TelLMHandSet"].ToString() + "</TelLMHandSet>";
-                            resultStr += "<TelLMtel>" + _row["TelLMtel"].ToString() + "</TelLMtel>";
-                            resultStr += "<TelLMQQ>" + _row["TelLMQQ"].ToString() + "</TelLMQQ>";
-                            resultStr += "<TelLMEmail>" + _row["TelLMEmail"].ToString() + "</TelLMEmail>";
-                            resultStr += "<TelLMBirthday>" + _row["TelLMBirthday"].ToString() + "</TelLMBirthday>";
-                            resultStr += "<TelLMDuty>" + _row["TelLMDuty"].ToString() + "</TelLMDuty>";
+                            resultStr += "<PersonList><SysCode>" + SecurityElement.Escape(_row["SysCode"].ToString()) + "</SysCode><TelLMName>" + SecurityElement.Escape(_row["TelLMName"].ToString()) + "</TelLMName>";
+                            resultStr += "<TelLMHandSet>" + SecurityElement.Escape(_row["TelLMHandSet"].ToString()) + "</TelLMHandSet>";
+                            resultStr += "<TelLMtel>" + SecurityElement.Escape(_row["TelLMtel"].ToString()) + "</TelLMtel>";
+                            resultStr += "<TelLMQQ>" + SecurityElement.Escape(_row["TelLMQQ"].ToString()) + "</TelLMQQ>";
+                            resultStr += "<TelLMEmail>" + SecurityElement.Escape(_row["TelLMEmail"].ToString()) + "</TelLMEmail>";
+                            resultStr += "<TelLMBirthday>" + SecurityElement.Escape(_row["TelLMBirthday"].ToString()) + "</TelLMBirthday>";
+                            resultStr += "<TelLMDuty>" + SecurityElement.Escape(_row["TelLMDuty"].ToString()) + "</TelLMDuty>";
                             resultStr += "</PersonList>";
                         }
 
@@ -517,9 +518,9 @@ namespace RalsaTec
                     foreach(DataRow _row in dataset.Tables[0].Rows)
                     {
                         resultStr += "<product>";
-                        resultStr += "<id>" + _row["id"].ToString() + "</id>";
-                        resultStr += "<productCode>" + _row["protID"].ToString() + "</productCode>";
-                        resultStr += "<ProductName>" + _row["ProductName"].ToString() + "</ProductName>";
+                        resultStr += "<id>" + SecurityElement.Escape(_row["id"].ToString()) + "</id>";
+                        resultStr += "<productCode>" + SecurityElement.Escape(_row["protID"].ToString()) + "</productCode>";
+                        resultStr += "<ProductName>" + SecurityElement.Escape(_row["ProductName"].ToString()) + "</ProductName>";
                         resultStr += "</product>"; 
                     }
                     return resultStr;

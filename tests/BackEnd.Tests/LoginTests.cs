@@ -42,10 +42,10 @@ namespace BackEnd.Tests
         }
 
         [Fact]
-        public void EmptyNameOrPasswordAnswers02()
+        public void EmptyNameOrPasswordAnswers001()
         {
-            Assert.Equal("02", Send("Login", "", Body("", "p", "IMEI-1", "1.0")));
-            Assert.Equal("02", Send("Login", "", Body("u1", "", "IMEI-1", "1.0")));
+            Assert.Equal("001", Send("Login", "", Body("", "p", "IMEI-1", "1.0")));
+            Assert.Equal("001", Send("Login", "", Body("u1", "", "IMEI-1", "1.0")));
         }
 
         [Fact]

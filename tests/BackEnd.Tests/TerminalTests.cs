@@ -30,9 +30,9 @@ namespace BackEnd.Tests
             AddLine("L2", "Line two", 1);
             string session = LoginAs("12");
 
-            Assert.Equal("3", AddTerminal(session, "Shop 'A'"));
-            string telCode = TelCode("Shop 'A'");
-            Assert.Equal("<TelCode>" + telCode + "</TelCode><Telname>Shop 'A'</Telname><TelTypeCode>TT1</TelTypeCode><TelAddress>1 Main St</TelAddress>"
+            Assert.Equal("3", AddTerminal(session, "Shop 'A' & Co"));
+            string telCode = TelCode("Shop 'A' & Co");
+            Assert.Equal("<TelCode>" + telCode + "</TelCode><Telname>Shop 'A' &amp; Co</Telname><TelTypeCode>TT1</TelTypeCode><TelAddress>1 Main St</TelAddress>"
                 + "<Tel_X>10.5</Tel_X><Tel_Y>20.5</Tel_Y><TelCapacity>40</TelCapacity><telState>1</telState><KeyUser>Kim</KeyUser>"
                 + "<KeyUserTel>555-1</KeyUserTel><DlerCode>D1</DlerCode><LineCode>L1</LineCode>", Send("GetOneTerminal", session, Body(telCode)));
 
@@ -96,11 +96,11 @@ namespace BackEnd.Tests
             AddTerminal(session, "Shop A");
             string telCode = TelCode("Shop A");
 
-            string sysCode = Send("AddTerminalPerson", session, Body("", telCode, "Ann", "139", "010", "qq1", "a@x", "1990-01-01", "Boss"));
+            string sysCode = Send("AddTerminalPerson", session, Body("", telCode, "Ann & Bo", "139", "010", "qq1", "a@x", "1990-01-01", "Boss"));
             Assert.True(int.Parse(sysCode) > 0);
             Assert.Equal("<PersonList><SysCode></SysCode><TelLMName>Kim</TelLMName><TelLMHandSet>555-1</TelLMHandSet><TelLMtel></TelLMtel><TelLMQQ></TelLMQQ>"
                 + "<TelLMEmail></TelLMEmail><TelLMBirthday></TelLMBirthday><TelLMDuty></TelLMDuty></PersonList>"
-                + "<PersonList><SysCode>" + sysCode + "</SysCode><TelLMName>Ann</TelLMName><TelLMHandSet>139</TelLMHandSet><TelLMtel>010</TelLMtel><TelLMQQ>qq1</TelLMQQ>"
+                + "<PersonList><SysCode>" + sysCode + "</SysCode><TelLMName>Ann &amp; Bo</TelLMName><TelLMHandSet>139</TelLMHandSet><TelLMtel>010</TelLMtel><TelLMQQ>qq1</TelLMQQ>"
                 + "<TelLMEmail>a@x</TelLMEmail><TelLMBirthday>1990-01-01</TelLMBirthday><TelLMDuty>Boss</TelLMDuty></PersonList>",
                 Send("ListTerminalPerson", session, Body(telCode)));
 
