@@ -84,7 +84,7 @@ namespace RalsaTec
                 sql += " left outer join t_b_TerminalType tp on tm.TelTypeCode=tp.TelTypeCode ";
                 sql += " left outer join T_b_LineTemainal ta on tm.telcode=ta.telcode ";
                 sql += "  left outer join t_b_line tb on ta.LineCode=tb.LineCode ";
-                sql += " inner join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSql(userOffice) + "'";
+                sql += " left outer join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSql(userOffice) + "'";
                 // Role 12 is the only branch here that also filters on tm.BusinessCode. That
                 // filter is in the where clause, so it removes rows rather than only nulling
                 // joined columns.
@@ -160,7 +160,7 @@ namespace RalsaTec
 
                 sql += "  left outer join t_b_line tb on ta.LineCode=tb.LineCode ";
                 // The BusinessCode filter mirrors the role 12 branch of getTelQuery.
-                sql += " inner join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSql(userOffice) + "' where 1=1 and tm.BusinessCode = '" + EscapeSql(BusinessCode) + "'";
+                sql += " left outer join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSql(userOffice) + "' where 1=1 and tm.BusinessCode = '" + EscapeSql(BusinessCode) + "'";
 
             }
             else
