@@ -52,54 +52,54 @@ namespace RalsaTec
         {
             // Every branch assigns a query, so an unknown role code still gets the final else
             // query, never an empty string.
-            string SageIng = "";
+            string dealerQuery = "";
             // Role codes are compared as exact strings, so " 13" or "013" do not match this branch
             // and fall to the final else.
             if (roleCode == "13")
             {  //表示网点角色
-                SageIng = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where ofcCode='" + EscapeSqlText(userOffice) + "' and state=1 and DlerLevel=" + ToSqlNumber(DlerLevel) + "";
+                dealerQuery = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where ofcCode='" + EscapeSqlText(userOffice) + "' and state=1 and DlerLevel=" + ToSqlNumber(DlerLevel) + "";
             }
             else if (roleCode == "14")
             {
                 //表示区域角色
-                SageIng = "select ta.DlerCode,ta.DlerName,DlerLevel,ParentDlerCode from t_b_Dealer  ta";
+                dealerQuery = "select ta.DlerCode,ta.DlerName,DlerLevel,ParentDlerCode from t_b_Dealer  ta";
                 // Each appended fragment starts with a space so it does not run into the previous
                 // fragment's last word.
-                SageIng += " inner join t_B_office tc on ta.ofccode=tc.ofccode";
+                dealerQuery += " inner join t_B_office tc on ta.ofccode=tc.ofccode";
                 // The area filter sits in the join condition. With an inner join, dealers whose
                 // office belongs to another area are dropped, as a where clause would drop them.
-                SageIng += " inner join  t_b_area tb on tc.areacode=tb.areacode and tb.areacode='" + EscapeSqlText(userAreaCode) + "' where ta.DlerLevel=" + ToSqlNumber(DlerLevel) + "";
+                dealerQuery += " inner join  t_b_area tb on tc.areacode=tb.areacode and tb.areacode='" + EscapeSqlText(userAreaCode) + "' where ta.DlerLevel=" + ToSqlNumber(DlerLevel) + "";
             }
             else if (roleCode == "15" || roleCode == "16")
             {
                 //表示行业角色或予行业角色
-                SageIng = "select ta.DlerCode,ta.DlerName,DlerLevel,ParentDlerCode from t_b_Dealer  ta";
-                SageIng += " inner join t_B_office tc on ta.ofccode=tc.ofccode";
-                SageIng += " inner join  t_b_area tb on tc.areacode=tb.areacode ";
+                dealerQuery = "select ta.DlerCode,ta.DlerName,DlerLevel,ParentDlerCode from t_b_Dealer  ta";
+                dealerQuery += " inner join t_B_office tc on ta.ofccode=tc.ofccode";
+                dealerQuery += " inner join  t_b_area tb on tc.areacode=tb.areacode ";
                 // Limited to the user's business line; the inner joins also drop dealers whose
                 // office, area or business line has no match.
-                SageIng += " inner join t_b_businesssalle td on tb.BusLeCode=td.BusLeCode and td.BusLeCode='" + EscapeSqlText(userBusLe) + "' where ta.DlerLevel=" + ToSqlNumber(DlerLevel) + "";
+                dealerQuery += " inner join t_b_businesssalle td on tb.BusLeCode=td.BusLeCode and td.BusLeCode='" + EscapeSqlText(userBusLe) + "' where ta.DlerLevel=" + ToSqlNumber(DlerLevel) + "";
             }
             else if (roleCode == "17" || roleCode == "1"||roleCode=="20"||roleCode=="27")
             {
                 //表示管理员,系统管理员,系统人员
-                SageIng = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where  state=1 and DlerLevel=" + ToSqlNumber(DlerLevel) + "";
+                dealerQuery = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where  state=1 and DlerLevel=" + ToSqlNumber(DlerLevel) + "";
             }
             else if (roleCode == "12")
             {
                 //表示业务员角色
-                SageIng = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where ofcCode='" + EscapeSqlText(userOffice) + "' and state=1 and DlerLevel=" + ToSqlNumber(DlerLevel) + "";
+                dealerQuery = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where ofcCode='" + EscapeSqlText(userOffice) + "' and state=1 and DlerLevel=" + ToSqlNumber(DlerLevel) + "";
             }
             else
             {
                 //表示管理员,系统管理员
-                SageIng = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where  state=1 and DlerLevel=" + ToSqlNumber(DlerLevel) + "";
+                dealerQuery = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where  state=1 and DlerLevel=" + ToSqlNumber(DlerLevel) + "";
             }
 
 
             // Callers get plain SQL text. Every value placed in it has gone through EscapeSqlText
             // or ToSqlNumber.
-            return SageIng;
+            return dealerQuery;
         }
         #endregion
 
@@ -117,51 +117,51 @@ namespace RalsaTec
         {
             // Same role branches as getOneDealerIng, but the filter is one dealer code instead of
             // a level.
-            string SageIng = "";
+            string dealerQuery = "";
             if (roleCode == "13")
             {  //表示网点角色
                 // A null or empty dealer code becomes dlercode='' and matches only a blank code.
-                SageIng = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where ofcCode='" + EscapeSqlText(userOffice) + "' and state=1  and dlercode='" + EscapeSqlText(dlercode) + "'";
+                dealerQuery = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where ofcCode='" + EscapeSqlText(userOffice) + "' and state=1  and dlercode='" + EscapeSqlText(dlercode) + "'";
             }
             else if (roleCode == "14")
             {
                 //表示区域角色
-                SageIng = "select ta.DlerCode,ta.DlerName,DlerLevel,ParentDlerCode from t_b_Dealer  ta";
-                SageIng += " inner join t_B_office tc on ta.ofccode=tc.ofccode";
+                dealerQuery = "select ta.DlerCode,ta.DlerName,DlerLevel,ParentDlerCode from t_b_Dealer  ta";
+                dealerQuery += " inner join t_B_office tc on ta.ofccode=tc.ofccode";
                 // This branch adds no state filter, so disabled dealers in the area are returned
                 // as well.
-                SageIng += " inner join  t_b_area tb on tc.areacode=tb.areacode and tb.areacode='" + EscapeSqlText(userAreaCode) + "' where ta.dlercode='" + EscapeSqlText(dlercode) + "'";
+                dealerQuery += " inner join  t_b_area tb on tc.areacode=tb.areacode and tb.areacode='" + EscapeSqlText(userAreaCode) + "' where ta.dlercode='" + EscapeSqlText(dlercode) + "'";
             }
             else if (roleCode == "15" || roleCode == "16")
             {
                 //表示行业角色或予行业角色
-                SageIng = "select ta.DlerCode,ta.DlerName,DlerLevel,ParentDlerCode from t_b_Dealer  ta";
-                SageIng += " inner join t_B_office tc on ta.ofccode=tc.ofccode";
-                SageIng += " inner join  t_b_area tb on tc.areacode=tb.areacode ";
+                dealerQuery = "select ta.DlerCode,ta.DlerName,DlerLevel,ParentDlerCode from t_b_Dealer  ta";
+                dealerQuery += " inner join t_B_office tc on ta.ofccode=tc.ofccode";
+                dealerQuery += " inner join  t_b_area tb on tc.areacode=tb.areacode ";
                 // Only the dealer code narrows this query. The joins drop dealers whose office,
                 // area or business line does not resolve.
-                SageIng += " inner join t_b_businesssalle tk on tb.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlText(userBusLe) + "' where ta.dlercode='" + EscapeSqlText(dlercode) + "'";
+                dealerQuery += " inner join t_b_businesssalle tk on tb.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlText(userBusLe) + "' where ta.dlercode='" + EscapeSqlText(dlercode) + "'";
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
                 //表示管理员,系统管理员,系统人员
-                SageIng = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where  state=1 and dlercode='" + EscapeSqlText(dlercode) + "'";
+                dealerQuery = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where  state=1 and dlercode='" + EscapeSqlText(dlercode) + "'";
             }
             else if (roleCode == "12")
             {
                 //表示业务员角色
-                SageIng = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where ofcCode='" + EscapeSqlText(userOffice) + "' and state=1 and dlercode='" + EscapeSqlText(dlercode) + "'";
+                dealerQuery = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where ofcCode='" + EscapeSqlText(userOffice) + "' and state=1 and dlercode='" + EscapeSqlText(dlercode) + "'";
             }
             else
             {
                 //表示管理员,系统管理员
-                SageIng = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where  state=1 and dlercode='" + EscapeSqlText(dlercode) + "'";
+                dealerQuery = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where  state=1 and dlercode='" + EscapeSqlText(dlercode) + "'";
             }
 
 
             // The result can hold more than one row if dlercode is not unique within the joined
             // scope.
-            return SageIng;
+            return dealerQuery;
         }
         #endregion
 
@@ -177,49 +177,49 @@ namespace RalsaTec
         {
             // Same role branches with no level or code filter. Only the salesperson branch uses
             // usercode.
-            string SageIng = "";
+            string dealerQuery = "";
             if (roleCode == "13")
             {  //表示网点角色
                 // The trailing space is kept so callers can append further " and ..." conditions.
-                SageIng = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where ofcCode='" + EscapeSqlText(userOffice) + "' and state=1 ";
+                dealerQuery = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where ofcCode='" + EscapeSqlText(userOffice) + "' and state=1 ";
             }
             else if (roleCode == "14")
             {
                 //表示区域角色
-                SageIng = "select ta.DlerCode,ta.DlerName,DlerLevel,ParentDlerCode from t_b_Dealer  ta";
-                SageIng += " inner join t_B_office tc on ta.ofccode=tc.ofccode";
+                dealerQuery = "select ta.DlerCode,ta.DlerName,DlerLevel,ParentDlerCode from t_b_Dealer  ta";
+                dealerQuery += " inner join t_B_office tc on ta.ofccode=tc.ofccode";
                 // "where 1=1" lets callers append conditions that start with " and" without
                 // checking whether a where clause exists.
-                SageIng += " inner join  t_b_area tb on tc.areacode=tb.areacode and tb.areacode='" + EscapeSqlText(userAreaCode) + "' where 1=1 and ta.state=1";
+                dealerQuery += " inner join  t_b_area tb on tc.areacode=tb.areacode and tb.areacode='" + EscapeSqlText(userAreaCode) + "' where 1=1 and ta.state=1";
             }
             else if (roleCode == "15" || roleCode == "16")
             {
                 //表示行业角色或予行业角色
-                SageIng = "select ta.DlerCode,ta.DlerName,DlerLevel,ParentDlerCode from t_b_Dealer  ta";
-                SageIng += " inner join t_B_office tc on ta.ofccode=tc.ofccode";
-                SageIng += " inner join  t_b_area tb on tc.areacode=tb.areacode ";
+                dealerQuery = "select ta.DlerCode,ta.DlerName,DlerLevel,ParentDlerCode from t_b_Dealer  ta";
+                dealerQuery += " inner join t_B_office tc on ta.ofccode=tc.ofccode";
+                dealerQuery += " inner join  t_b_area tb on tc.areacode=tb.areacode ";
                 // This branch filters on tb.BusLeCode where the other methods use the joined
                 // alias. Both sides come from the same join equality.
-                SageIng += " inner join t_b_businesssalle tk on tb.BusLeCode=tk.BusLeCode and tb.BusLeCode='" + EscapeSqlText(userBusLe) + "' where 1=1 and ta.state=1";
+                dealerQuery += " inner join t_b_businesssalle tk on tb.BusLeCode=tk.BusLeCode and tb.BusLeCode='" + EscapeSqlText(userBusLe) + "' where 1=1 and ta.state=1";
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
                 //表示管理员,系统管理员,系统人员
-                SageIng = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where  state=1 ";
+                dealerQuery = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where  state=1 ";
             }
             else if (roleCode == "12")
             {
                 //表示业务员角色
-                SageIng = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where ofcCode='" + EscapeSqlText(userOffice) + "' and state=1 and BussiceCode='" + EscapeSqlText(usercode) + "'";
+                dealerQuery = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where ofcCode='" + EscapeSqlText(userOffice) + "' and state=1 and BussiceCode='" + EscapeSqlText(usercode) + "'";
             }
             else
             {
                 //表示管理员,系统管理员
-                SageIng = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where  state=1 ";
+                dealerQuery = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where  state=1 ";
             }
 
             // Callers may append conditions, which must start with " and" to fit every branch.
-            return SageIng;
+            return dealerQuery;
         }
         #endregion
 
@@ -237,85 +237,85 @@ namespace RalsaTec
         {
             // This returns the paged list query. Its branches must keep the same joins and role
             // filters as getCountDealerQuery so page counts match the rows.
-            string SageIng = "";
+            string dealerQuery = "";
             if (roleCode == "13")
             {  //表示网点角色
 
                 // row_number numbers rows newest first by createDate, giving the rowindex that
                 // callers page on. Levels other than 1 or 2, and states other than 1 or 0, show as
                 // NULL.
-                SageIng = "Select row_number() over(order by tb.createDate desc) as rowindex,tb.createDate,tb.ofccode,tc.ofcname,tk.buslename, tb.DlerCode,tb.DlerShort,te.incname,(case tb.DlerLevel when 1 then '一级经销商' when 2 then '二级经销商' end) DlerLevel,tb.DlerHandset, tb.Dleruser,td.areaname,tb.DlerOther,(case tb.state when 1 then '启用' when 0 then '禁用' end) state,tb.DlerName from t_b_Dealer tb";
+                dealerQuery = "Select row_number() over(order by tb.createDate desc) as rowindex,tb.createDate,tb.ofccode,tc.ofcname,tk.buslename, tb.DlerCode,tb.DlerShort,te.incname,(case tb.DlerLevel when 1 then '一级经销商' when 2 then '二级经销商' end) DlerLevel,tb.DlerHandset, tb.Dleruser,td.areaname,tb.DlerOther,(case tb.state when 1 then '启用' when 0 then '禁用' end) state,tb.DlerName from t_b_Dealer tb";
                 // Office scope is applied in the office join, so only dealers of the user's own
                 // office survive the inner join.
-                SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSqlText(userOffice) + "'";
-                SageIng += " inner join  t_b_area td on tc.areacode=td.areacode ";
-                SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
+                dealerQuery += " inner join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSqlText(userOffice) + "'";
+                dealerQuery += " inner join  t_b_area td on tc.areacode=td.areacode ";
+                dealerQuery += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
                 // All four inner joins must resolve. A dealer with no office, area, business line
                 // or company row is left out of the list.
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
+                dealerQuery += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
 
             }
             else if (roleCode == "14")
             {
                 //表示区域角色
-                SageIng = "Select row_number() over(order by tb.createDate desc) as rowindex,tb.createDate,tb.ofccode,tc.ofcname,tk.buslename, tb.DlerCode,tb.DlerShort,te.incname,(case tb.DlerLevel when 1 then '一级经销商' when 2 then '二级经销商' end) DlerLevel,tb.DlerHandset, tb.Dleruser,td.areaname,tb.DlerOther,(case tb.state when 1 then '启用' when 0 then '禁用' end) state,tb.DlerName from t_b_Dealer tb";
-                SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
+                dealerQuery = "Select row_number() over(order by tb.createDate desc) as rowindex,tb.createDate,tb.ofccode,tc.ofcname,tk.buslename, tb.DlerCode,tb.DlerShort,te.incname,(case tb.DlerLevel when 1 then '一级经销商' when 2 then '二级经销商' end) DlerLevel,tb.DlerHandset, tb.Dleruser,td.areaname,tb.DlerOther,(case tb.state when 1 then '启用' when 0 then '禁用' end) state,tb.DlerName from t_b_Dealer tb";
+                dealerQuery += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
                 // The area filter in the join limits dealers to offices inside the user's area.
-                SageIng += " inner join  t_b_area td on tc.areacode=td.areacode and td.areacode ='" + EscapeSqlText(userAreaCode) + "'";
-                SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
+                dealerQuery += " inner join  t_b_area td on tc.areacode=td.areacode and td.areacode ='" + EscapeSqlText(userAreaCode) + "'";
+                dealerQuery += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
+                dealerQuery += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
 
             }
             else if (roleCode == "15" || roleCode == "16")
             {
                 //表示行业角色或予行业角色
-                SageIng = "Select row_number() over(order by tb.createDate desc) as rowindex,tb.createDate,tb.ofccode,tc.ofcname,tk.buslename, tb.DlerCode,tb.DlerShort,te.incname,(case tb.DlerLevel when 1 then '一级经销商' when 2 then '二级经销商' end) DlerLevel,tb.DlerHandset, tb.Dleruser,td.areaname,tb.DlerOther,(case tb.state when 1 then '启用' when 0 then '禁用' end) state,tb.DlerName from t_b_Dealer tb";
-                SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
-                SageIng += " inner join  t_b_area td on tc.areacode=td.areacode ";
+                dealerQuery = "Select row_number() over(order by tb.createDate desc) as rowindex,tb.createDate,tb.ofccode,tc.ofcname,tk.buslename, tb.DlerCode,tb.DlerShort,te.incname,(case tb.DlerLevel when 1 then '一级经销商' when 2 then '二级经销商' end) DlerLevel,tb.DlerHandset, tb.Dleruser,td.areaname,tb.DlerOther,(case tb.state when 1 then '启用' when 0 then '禁用' end) state,tb.DlerName from t_b_Dealer tb";
+                dealerQuery += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
+                dealerQuery += " inner join  t_b_area td on tc.areacode=td.areacode ";
                 // Limited to the user's business line.
-                SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlText(userBusLe) + "'";
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
+                dealerQuery += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlText(userBusLe) + "'";
+                dealerQuery += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
 
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
                 //表示管理员,系统管理员,系统人员
-                SageIng = "Select row_number() over(order by tb.createDate desc) as rowindex,tb.createDate,tb.ofccode,tc.ofcname,tk.buslename, tb.DlerCode,tb.DlerShort,te.incname,(case tb.DlerLevel when 1 then '一级经销商' when 2 then '二级经销商' end) DlerLevel,tb.DlerHandset, tb.Dleruser,td.areaname,tb.DlerOther,(case tb.state when 1 then '启用' when 0 then '禁用' end) state,tb.DlerName from t_b_Dealer tb";
-                SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
-                SageIng += " inner join  t_b_area td on tc.areacode=td.areacode ";
-                SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
+                dealerQuery = "Select row_number() over(order by tb.createDate desc) as rowindex,tb.createDate,tb.ofccode,tc.ofcname,tk.buslename, tb.DlerCode,tb.DlerShort,te.incname,(case tb.DlerLevel when 1 then '一级经销商' when 2 then '二级经销商' end) DlerLevel,tb.DlerHandset, tb.Dleruser,td.areaname,tb.DlerOther,(case tb.state when 1 then '启用' when 0 then '禁用' end) state,tb.DlerName from t_b_Dealer tb";
+                dealerQuery += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
+                dealerQuery += " inner join  t_b_area td on tc.areacode=td.areacode ";
+                dealerQuery += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
+                dealerQuery += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
             }
             else if (roleCode == "12")
             {
                 //表示业务员角色
-                SageIng = "Select row_number() over(order by tb.createDate desc) as rowindex,tb.createDate,tb.ofccode,tc.ofcname,tk.buslename, tb.DlerCode,tb.DlerShort,te.incname,(case tb.DlerLevel when 1 then '一级经销商' when 2 then '二级经销商' end) DlerLevel,tb.DlerHandset, tb.Dleruser,td.areaname,tb.DlerOther,(case tb.state when 1 then '启用' when 0 then '禁用' end) state,tb.DlerName from t_b_Dealer tb";
+                dealerQuery = "Select row_number() over(order by tb.createDate desc) as rowindex,tb.createDate,tb.ofccode,tc.ofcname,tk.buslename, tb.DlerCode,tb.DlerShort,te.incname,(case tb.DlerLevel when 1 then '一级经销商' when 2 then '二级经销商' end) DlerLevel,tb.DlerHandset, tb.Dleruser,td.areaname,tb.DlerOther,(case tb.state when 1 then '启用' when 0 then '禁用' end) state,tb.DlerName from t_b_Dealer tb";
                 // The salesperson sees their own office's dealers, and the where clause below also
                 // narrows them to the dealers whose bussicecode equals usercode.
-                SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSqlText(userOffice) + "'";
-                SageIng += " inner join  t_b_area td on tc.areacode=td.areacode ";
-                SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
+                dealerQuery += " inner join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSqlText(userOffice) + "'";
+                dealerQuery += " inner join  t_b_area td on tc.areacode=td.areacode ";
+                dealerQuery += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
                 // state is compared to the literal '1', so SQL Server converts it to match a
                 // numeric column.
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.bussicecode='" + EscapeSqlText(usercode) + "' and tb.state = '1'";
+                dealerQuery += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.bussicecode='" + EscapeSqlText(usercode) + "' and tb.state = '1'";
 
             }
             else
             {
                 //表示管理员,系统管理员
-                SageIng = "Select row_number() over(order by tb.createDate desc) as rowindex,tb.createDate,tb.ofccode,tc.ofcname,tk.buslename, tb.DlerCode,tb.DlerShort,te.incname,(case tb.DlerLevel when 1 then '一级经销商' when 2 then '二级经销商' end) DlerLevel,tb.DlerHandset, tb.Dleruser,td.areaname,tb.DlerOther,(case tb.state when 1 then '启用' when 0 then '禁用' end) state,tb.DlerName from t_b_Dealer tb";
-                SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
-                SageIng += " inner join  t_b_area td on tc.areacode=td.areacode ";
-                SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
+                dealerQuery = "Select row_number() over(order by tb.createDate desc) as rowindex,tb.createDate,tb.ofccode,tc.ofcname,tk.buslename, tb.DlerCode,tb.DlerShort,te.incname,(case tb.DlerLevel when 1 then '一级经销商' when 2 then '二级经销商' end) DlerLevel,tb.DlerHandset, tb.Dleruser,td.areaname,tb.DlerOther,(case tb.state when 1 then '启用' when 0 then '禁用' end) state,tb.DlerName from t_b_Dealer tb";
+                dealerQuery += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
+                dealerQuery += " inner join  t_b_area td on tc.areacode=td.areacode ";
+                dealerQuery += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
                 // The closing where ends with "and tb.state = '1'" so callers can keep appending "
                 // and ..." conditions.
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
+                dealerQuery += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
 
             }
 
             // The text has no order by outside row_number, so callers filter on rowindex to fetch
             // a page.
-            return SageIng;
+            return dealerQuery;
         }
 
         #endregion
@@ -333,72 +333,72 @@ namespace RalsaTec
         {
             // Count counterpart of getDealerQuery. The joins mirror each branch so only rows
             // reachable through the same joins are counted.
-            string SageIng = "";
+            string dealerQuery = "";
             if (roleCode == "13")
             {  //表示网点角色
 
                 // The count is returned under the column name T_count.
-                SageIng = "Select count(*)T_count  from t_b_Dealer tb";
-                SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSqlText(userOffice) + "'";
-                SageIng += " inner join  t_b_area td on tc.areacode=td.areacode ";
-                SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
+                dealerQuery = "Select count(*)T_count  from t_b_Dealer tb";
+                dealerQuery += " inner join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSqlText(userOffice) + "'";
+                dealerQuery += " inner join  t_b_area td on tc.areacode=td.areacode ";
+                dealerQuery += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
                 // Like the list query, only dealers with state '1' are counted.
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
+                dealerQuery += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
             }
             else if (roleCode == "14")
             {
                 //表示区域角色
-                SageIng = "Select count(*)T_count  from t_b_Dealer tb";
-                SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
-                SageIng += " inner join  t_b_area td on tc.areacode=td.areacode and td.areacode ='" + EscapeSqlText(userAreaCode) + "'";
-                SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
+                dealerQuery = "Select count(*)T_count  from t_b_Dealer tb";
+                dealerQuery += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
+                dealerQuery += " inner join  t_b_area td on tc.areacode=td.areacode and td.areacode ='" + EscapeSqlText(userAreaCode) + "'";
+                dealerQuery += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
+                dealerQuery += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
 
             }
             else if (roleCode == "15" || roleCode == "16")
             {
                 //表示行业角色或予行业角色
-                SageIng = "Select count(*)T_count from  t_b_Dealer tb";
-                SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
-                SageIng += " inner join  t_b_area td on tc.areacode=td.areacode ";
-                SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlText(userBusLe) + "'";
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
+                dealerQuery = "Select count(*)T_count from  t_b_Dealer tb";
+                dealerQuery += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
+                dealerQuery += " inner join  t_b_area td on tc.areacode=td.areacode ";
+                dealerQuery += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlText(userBusLe) + "'";
+                dealerQuery += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
 
             }
             else if (roleCode == "17" || roleCode == "1"||roleCode=="20"||roleCode=="27")
             {
                 //表示管理员,系统管理员,系统人员
-                SageIng = "Select count(*)T_count  from t_b_Dealer tb";
-                SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
-                SageIng += " inner join  t_b_area td on tc.areacode=td.areacode ";
-                SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
+                dealerQuery = "Select count(*)T_count  from t_b_Dealer tb";
+                dealerQuery += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
+                dealerQuery += " inner join  t_b_area td on tc.areacode=td.areacode ";
+                dealerQuery += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
+                dealerQuery += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
             }
             else if (roleCode == "12")
             {
                 //表示业务员角色
-                SageIng = "Select count(*)T_count  from t_b_Dealer tb";
-                SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSqlText(userOffice) + "'";
-                SageIng += " inner join  t_b_area td on tc.areacode=td.areacode ";
-                SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
+                dealerQuery = "Select count(*)T_count  from t_b_Dealer tb";
+                dealerQuery += " inner join t_B_office tc on tb.ofccode=tc.ofccode and tc.ofccode='" + EscapeSqlText(userOffice) + "'";
+                dealerQuery += " inner join  t_b_area td on tc.areacode=td.areacode ";
+                dealerQuery += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
                 // The salesperson count uses the same office join and bussicecode filter as the
                 // salesperson list branch.
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and  tb.bussicecode='" + EscapeSqlText(usercode) + "' and tb.state = '1'";
+                dealerQuery += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and  tb.bussicecode='" + EscapeSqlText(usercode) + "' and tb.state = '1'";
 
             }
             else
             {
                 //表示管理员,系统管理员
-                SageIng = "Select count(*)T_count  from t_b_Dealer tb";
-                SageIng += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
-                SageIng += " inner join  t_b_area td on tc.areacode=td.areacode ";
-                SageIng += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
-                SageIng += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
+                dealerQuery = "Select count(*)T_count  from t_b_Dealer tb";
+                dealerQuery += " inner join t_B_office tc on tb.ofccode=tc.ofccode ";
+                dealerQuery += " inner join  t_b_area td on tc.areacode=td.areacode ";
+                dealerQuery += " inner join t_b_businesssalle tk on td.BusLeCode=tk.BusLeCode ";
+                dealerQuery += " inner join t_b_inc te on tk.inccode=te.inccode  where 1=1  and tb.state = '1'";
             }
 
             // The trailing "where 1=1" lets callers append the same extra conditions they add to
             // the list query.
-            return SageIng;
+            return dealerQuery;
         }
         #endregion
 
@@ -415,7 +415,7 @@ namespace RalsaTec
         public static string getSeachDealerTel(string roleCode, string userAreaCode, string userIncCode, string userBusLe, string userOffice, string DlerLevel, string DlerName)
         {
             // DlerLevel 8 is used as "any level". Any other integer matches that level exactly.
-            string SageIng = "";
+            string dealerQuery = "";
             if (roleCode == "13")
             {  //表示网点角色
                 // Example: level "8" gives (8=8 or ...), which is true for every row. Level "2"
@@ -423,49 +423,49 @@ namespace RalsaTec
                 // is never true, so no rows are returned. Only quotes are escaped, so % or _ typed
                 // in the name still act as LIKE wildcards. An empty or null name becomes '%%' and
                 // matches every non-null name.
-                SageIng = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where ofcCode='" + EscapeSqlText(userOffice) + "' and state=1 and (" + ToSqlNumber(DlerLevel) + "=8 or(" + ToSqlNumber(DlerLevel) + "!=8 and DlerLevel=" + ToSqlNumber(DlerLevel) + ")) and DlerName like '%" + EscapeSqlText(DlerName) + "%'";
+                dealerQuery = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where ofcCode='" + EscapeSqlText(userOffice) + "' and state=1 and (" + ToSqlNumber(DlerLevel) + "=8 or(" + ToSqlNumber(DlerLevel) + "!=8 and DlerLevel=" + ToSqlNumber(DlerLevel) + ")) and DlerName like '%" + EscapeSqlText(DlerName) + "%'";
 
             }
             else if (roleCode == "14")
             {
                 //表示区域角色
-                SageIng = "select ta.DlerCode,ta.DlerName,DlerLevel,ParentDlerCode from t_b_Dealer  ta";
-                SageIng += " inner join t_B_office tc on ta.ofccode=tc.ofccode";
+                dealerQuery = "select ta.DlerCode,ta.DlerName,DlerLevel,ParentDlerCode from t_b_Dealer  ta";
+                dealerQuery += " inner join t_B_office tc on ta.ofccode=tc.ofccode";
                 // This branch has no state filter, so disabled dealers in the area also match the
                 // search.
-                SageIng += " inner join  t_b_area tb on tc.areacode=tb.areacode and tb.areacode='" + EscapeSqlText(userAreaCode) + "' where (" + ToSqlNumber(DlerLevel) + "=8 or(" + ToSqlNumber(DlerLevel) + "!=8 and ta.DlerLevel=" + ToSqlNumber(DlerLevel) + ")) and ta.DlerName like '%" + EscapeSqlText(DlerName) + "%'";
+                dealerQuery += " inner join  t_b_area tb on tc.areacode=tb.areacode and tb.areacode='" + EscapeSqlText(userAreaCode) + "' where (" + ToSqlNumber(DlerLevel) + "=8 or(" + ToSqlNumber(DlerLevel) + "!=8 and ta.DlerLevel=" + ToSqlNumber(DlerLevel) + ")) and ta.DlerName like '%" + EscapeSqlText(DlerName) + "%'";
 
             }
             else if (roleCode == "15" || roleCode == "16")
             {
                 //表示行业角色或予行业角色
-                SageIng = "select ta.DlerCode,ta.DlerName,DlerLevel,ParentDlerCode from t_b_Dealer  ta";
-                SageIng += " inner join t_B_office tc on ta.ofccode=tc.ofccode";
-                SageIng += " inner join  t_b_area tb on tc.areacode=tb.areacode ";
+                dealerQuery = "select ta.DlerCode,ta.DlerName,DlerLevel,ParentDlerCode from t_b_Dealer  ta";
+                dealerQuery += " inner join t_B_office tc on ta.ofccode=tc.ofccode";
+                dealerQuery += " inner join  t_b_area tb on tc.areacode=tb.areacode ";
                 // Only the joins scope this branch. Rows whose office, area or business line does
                 // not resolve are dropped.
-                SageIng += " inner join t_b_businesssalle tbc on tb.BusLeCode=tbc.BusLeCode  where (" + ToSqlNumber(DlerLevel) + "=8 or(" + ToSqlNumber(DlerLevel) + "!=8 and ta.DlerLevel=" + ToSqlNumber(DlerLevel) + ")) and ta.DlerName like '%" + EscapeSqlText(DlerName) + "%' ";
+                dealerQuery += " inner join t_b_businesssalle tbc on tb.BusLeCode=tbc.BusLeCode  where (" + ToSqlNumber(DlerLevel) + "=8 or(" + ToSqlNumber(DlerLevel) + "!=8 and ta.DlerLevel=" + ToSqlNumber(DlerLevel) + ")) and ta.DlerName like '%" + EscapeSqlText(DlerName) + "%' ";
 
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
                 //表示管理员,系统管理员 ,系统人员
-                SageIng = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where  state=1 and (" + ToSqlNumber(DlerLevel) + "=8 or(" + ToSqlNumber(DlerLevel) + "!=8 and DlerLevel=" + ToSqlNumber(DlerLevel) + ")) and DlerName like '%" + EscapeSqlText(DlerName) + "%'";
+                dealerQuery = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where  state=1 and (" + ToSqlNumber(DlerLevel) + "=8 or(" + ToSqlNumber(DlerLevel) + "!=8 and DlerLevel=" + ToSqlNumber(DlerLevel) + ")) and DlerName like '%" + EscapeSqlText(DlerName) + "%'";
             }
             else if (roleCode == "12")
             {
                 //表示业务员角色
-                SageIng = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where ofcCode='" + EscapeSqlText(userOffice) + "' and state=1 and (" + ToSqlNumber(DlerLevel) + "=8 or(" + ToSqlNumber(DlerLevel) + "!=8 and DlerLevel=" + ToSqlNumber(DlerLevel) + ")) and DlerName like '%" + EscapeSqlText(DlerName) + "%'";
+                dealerQuery = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where ofcCode='" + EscapeSqlText(userOffice) + "' and state=1 and (" + ToSqlNumber(DlerLevel) + "=8 or(" + ToSqlNumber(DlerLevel) + "!=8 and DlerLevel=" + ToSqlNumber(DlerLevel) + ")) and DlerName like '%" + EscapeSqlText(DlerName) + "%'";
             }
             else
             {
                 //表示管理员,系统管理员
-                SageIng = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where  state=1 and (" + ToSqlNumber(DlerLevel) + "=8 or(" + ToSqlNumber(DlerLevel) + "!=8 and DlerLevel=" + ToSqlNumber(DlerLevel) + ")) and DlerName like '%" + EscapeSqlText(DlerName) + "%'";
+                dealerQuery = "select DlerCode,DlerName,DlerLevel,ParentDlerCode from t_b_Dealer where  state=1 and (" + ToSqlNumber(DlerLevel) + "=8 or(" + ToSqlNumber(DlerLevel) + "!=8 and DlerLevel=" + ToSqlNumber(DlerLevel) + ")) and DlerName like '%" + EscapeSqlText(DlerName) + "%'";
             }
 
 
             // Every branch ends in a LIKE condition, so callers can append " and ..." safely.
-            return SageIng;
+            return dealerQuery;
 
         }
 
@@ -485,87 +485,87 @@ namespace RalsaTec
         {
             // This lists terminals. The dealer is left-joined, so terminals with no dealer link
             // still appear with NULL dealer columns.
-            string SageIng = "";
+            string terminalQuery = "";
             if (roleCode == "13")
             {  //表示网点角色
                 // Rows are numbered newest first by createdate for paging. Only terminal types
                 // with state 1 pass the inner join.
-                SageIng = "Select row_number() over(order by tb.createdate desc) as rowindex,tb.TelCode,te.Dlercode,te.Dlername,tb.TelAddress,(case te.DlerLevel when 1 then '一级' when 2 then '二级' end) DlerLevel,tb.Telname,tc.TelTypeName,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
-                SageIng += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery = "Select row_number() over(order by tb.createdate desc) as rowindex,tb.TelCode,te.Dlercode,te.Dlername,tb.TelAddress,(case te.DlerLevel when 1 then '一级' when 2 then '二级' end) DlerLevel,tb.Telname,tc.TelTypeName,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
                 // A terminal linked to several dealers appears once per link, and each link gets
                 // its own rowindex.
-                SageIng += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
-                SageIng += " left join t_b_Dealer te on te.DlerCode=td.DlerCode";
+                terminalQuery += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
+                terminalQuery += " left join t_b_Dealer te on te.DlerCode=td.DlerCode";
                 // Office scope is taken from the terminal's own ofccode, not the dealer's.
-                SageIng += "  where 1=1 and tb.TelFlag=1 and tb.ofccode='" + EscapeSqlText(userOffice) + "'";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 and tb.ofccode='" + EscapeSqlText(userOffice) + "'";
 
             }
             else if (roleCode == "14")
             {
                 //表示区域角色
-                SageIng = "Select row_number() over(order by  tb.createdate desc) as rowindex,tb.TelCode,te.Dlercode,te.Dlername,tb.TelAddress,(case te.DlerLevel when 1 then '一级' when 2 then '二级' end) DlerLevel,tb.Telname,tc.TelTypeName,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
-                SageIng += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                SageIng += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
-                SageIng += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
+                terminalQuery = "Select row_number() over(order by  tb.createdate desc) as rowindex,tb.TelCode,te.Dlercode,te.Dlername,tb.TelAddress,(case te.DlerLevel when 1 then '一级' when 2 then '二级' end) DlerLevel,tb.Telname,tc.TelTypeName,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
+                terminalQuery += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
                 // This inner join uses te.ofccode, so terminals with no linked dealer get NULL
                 // there and are dropped for this role.
-                SageIng += " inner join t_B_office tj on te.ofccode=tj.ofccode";
+                terminalQuery += " inner join t_B_office tj on te.ofccode=tj.ofccode";
                 // The area filter is on tj.areacode, which is the dealer's office area, not the
                 // terminal's.
-                SageIng += " inner join  t_b_area tk on tk.areacode=tj.areacode and tj.areacode='" + EscapeSqlText(userAreaCode) + "'";
-                SageIng += "  where 1=1 and tb.TelFlag=1 ";
+                terminalQuery += " inner join  t_b_area tk on tk.areacode=tj.areacode and tj.areacode='" + EscapeSqlText(userAreaCode) + "'";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 ";
 
             }
             else if (roleCode == "15" || roleCode == "16")
             {
                 //表示行业角色或予行业角色
-                SageIng = "Select row_number() over(order by  tb.createdate desc) as rowindex,tb.TelCode,te.Dlercode,te.Dlername,tb.TelAddress,(case te.DlerLevel when 1 then '一级' when 2 then '二级' end) DlerLevel,tb.Telname,tc.TelTypeName,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
-                SageIng += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                SageIng += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
-                SageIng += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
+                terminalQuery = "Select row_number() over(order by  tb.createdate desc) as rowindex,tb.TelCode,te.Dlercode,te.Dlername,tb.TelAddress,(case te.DlerLevel when 1 then '一级' when 2 then '二级' end) DlerLevel,tb.Telname,tc.TelTypeName,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
+                terminalQuery += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
                 // As in the area branch, only terminals with a linked dealer whose office resolves
                 // survive this join.
-                SageIng += " inner join t_B_office tj on te.ofccode=tj.ofccode";
-                SageIng += " inner join  t_b_area tk on tk.areacode=tj.areacode ";
+                terminalQuery += " inner join t_B_office tj on te.ofccode=tj.ofccode";
+                terminalQuery += " inner join  t_b_area tk on tk.areacode=tj.areacode ";
                 // Limited to the user's business line, reached through the dealer's office and
                 // area.
-                SageIng += " inner join t_b_businesssalle tl on tk.BusLeCode=tl.BusLeCode and tl.BusLeCode='" + EscapeSqlText(userBusLe) + "'";
-                SageIng += "  where 1=1 and tb.TelFlag=1 ";
+                terminalQuery += " inner join t_b_businesssalle tl on tk.BusLeCode=tl.BusLeCode and tl.BusLeCode='" + EscapeSqlText(userBusLe) + "'";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 ";
 
             }
             else if (roleCode == "17" || roleCode == "1"||roleCode=="20"||roleCode=="27")
             {
                 //表示管理员,系统管理员 ,系统人员
-                SageIng = "Select row_number() over(order by  tb.createdate desc) as rowindex,tb.TelCode,te.Dlercode,te.Dlername,tb.TelAddress,(case te.DlerLevel when 1 then '一级' when 2 then '二级' end) DlerLevel,tb.Telname,tc.TelTypeName,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
-                SageIng += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                SageIng += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
-                SageIng += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
-                SageIng += "  where 1=1 and tb.TelFlag=1 ";
+                terminalQuery = "Select row_number() over(order by  tb.createdate desc) as rowindex,tb.TelCode,te.Dlercode,te.Dlername,tb.TelAddress,(case te.DlerLevel when 1 then '一级' when 2 then '二级' end) DlerLevel,tb.Telname,tc.TelTypeName,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
+                terminalQuery += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 ";
             }
             else if (roleCode == "12")
             {
                 //表示业务员角色
-                SageIng = "Select row_number() over(order by  tb.createdate desc) as rowindex,tb.TelCode,te.Dlercode,te.Dlername,tb.TelAddress,(case te.DlerLevel when 1 then '一级' when 2 then '二级' end) DlerLevel,tb.Telname,tc.TelTypeName,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
-                SageIng += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                SageIng += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
-                SageIng += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
+                terminalQuery = "Select row_number() over(order by  tb.createdate desc) as rowindex,tb.TelCode,te.Dlercode,te.Dlername,tb.TelAddress,(case te.DlerLevel when 1 then '一级' when 2 then '二级' end) DlerLevel,tb.Telname,tc.TelTypeName,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
+                terminalQuery += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
                 // The salesperson sees only their own office's terminals whose BusinessCode equals
                 // the given code. A null code becomes '' and matches only blank codes.
-                SageIng += "  where 1=1 and tb.TelFlag=1 and tb.ofccode='" + EscapeSqlText(userOffice) + "' and tb.BusinessCode='" + EscapeSqlText(BusinessCode) + "'";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 and tb.ofccode='" + EscapeSqlText(userOffice) + "' and tb.BusinessCode='" + EscapeSqlText(BusinessCode) + "'";
 
             }
             else
             {
                 //表示管理员,系统管理员
-                SageIng = "Select row_number() over(order by  tb.createdate desc) as rowindex,tb.TelCode,te.Dlercode,te.Dlername,tb.TelAddress,(case te.DlerLevel when 1 then '一级' when 2 then '二级' end) DlerLevel,tb.Telname,tc.TelTypeName,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
-                SageIng += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                SageIng += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
-                SageIng += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
-                SageIng += "  where 1=1 and tb.TelFlag=1 ";
+                terminalQuery = "Select row_number() over(order by  tb.createdate desc) as rowindex,tb.TelCode,te.Dlercode,te.Dlername,tb.TelAddress,(case te.DlerLevel when 1 then '一级' when 2 then '二级' end) DlerLevel,tb.Telname,tc.TelTypeName,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
+                terminalQuery += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 ";
             }
 
             // Callers page on rowindex and may append " and ..." conditions after TelFlag=1.
-            return SageIng;
+            return terminalQuery;
         }
 
         #endregion
@@ -584,77 +584,77 @@ namespace RalsaTec
         {
             // Count counterpart of getDealerTelQuery. The joins mirror each branch, so duplicated
             // dealer links and dealer-dependent inner joins affect the count the same way.
-            string SageIng = "";
+            string terminalQuery = "";
             if (roleCode == "13")
             {  //表示网点角色
-                SageIng = "Select count(*) T_count from t_b_terminal tb ";
-                SageIng += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                SageIng += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
-                SageIng += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
+                terminalQuery = "Select count(*) T_count from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
+                terminalQuery += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
                 // The doubled semicolon is an empty statement and has no effect.
-                SageIng += "  where 1=1 and tb.TelFlag=1 and tb.ofccode='" + EscapeSqlText(userOffice) + "'"; ;
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 and tb.ofccode='" + EscapeSqlText(userOffice) + "'"; ;
             }
             else if (roleCode == "14")
             {
                 //表示区域角色
-                SageIng = "Select count(*) T_count from t_b_terminal tb ";
-                SageIng += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                SageIng += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
-                SageIng += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
+                terminalQuery = "Select count(*) T_count from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
+                terminalQuery += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
                 // As in the list query, terminals without a linked dealer are excluded from the
                 // area count by this inner join.
-                SageIng += " inner join t_B_office tj on te.ofccode=tj.ofccode";
-                SageIng += " inner join  t_b_area tk on tk.areacode=tj.areacode and tj.areacode='" + EscapeSqlText(userAreaCode) + "'";
-                SageIng += "  where 1=1 and tb.TelFlag=1 ";
+                terminalQuery += " inner join t_B_office tj on te.ofccode=tj.ofccode";
+                terminalQuery += " inner join  t_b_area tk on tk.areacode=tj.areacode and tj.areacode='" + EscapeSqlText(userAreaCode) + "'";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 ";
 
             }
             else if (roleCode == "15" || roleCode == "16")
             {
                 //表示行业角色或予行业角色
-                SageIng = "Select count(*) T_count from t_b_terminal tb ";
-                SageIng += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                SageIng += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
-                SageIng += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
-                SageIng += " inner join t_B_office tj on te.ofccode=tj.ofccode";
-                SageIng += " inner join  t_b_area tk on tk.areacode=tj.areacode ";
-                SageIng += " inner join t_b_businesssalle tl on tk.BusLeCode=tl.BusLeCode and tl.BusLeCode='" + EscapeSqlText(userBusLe) + "'";
-                SageIng += "  where 1=1 and tb.TelFlag=1 ";
+                terminalQuery = "Select count(*) T_count from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
+                terminalQuery += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
+                terminalQuery += " inner join t_B_office tj on te.ofccode=tj.ofccode";
+                terminalQuery += " inner join  t_b_area tk on tk.areacode=tj.areacode ";
+                terminalQuery += " inner join t_b_businesssalle tl on tk.BusLeCode=tl.BusLeCode and tl.BusLeCode='" + EscapeSqlText(userBusLe) + "'";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 ";
 
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
                 //表示管理员,系统管理员 ,系统人员
-                SageIng = "Select count(*) T_count from t_b_terminal tb ";
-                SageIng += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                SageIng += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
-                SageIng += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
-                SageIng += "  where 1=1 and tb.TelFlag=1 ";
+                terminalQuery = "Select count(*) T_count from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
+                terminalQuery += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 ";
 
             }
             else if (roleCode == "12")
             {
                 //表示业务员角色
-                SageIng = "Select count(*) T_count from t_b_terminal tb ";
-                SageIng += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                SageIng += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
-                SageIng += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
+                terminalQuery = "Select count(*) T_count from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
+                terminalQuery += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
                 // The salesperson count uses the same office and BusinessCode filters as the list
                 // branch.
-                SageIng += "  where 1=1 and tb.TelFlag=1 and tb.ofccode='" + EscapeSqlText(userOffice) + "' and tb.BusinessCode='" + EscapeSqlText(BusinessCode) + "'";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 and tb.ofccode='" + EscapeSqlText(userOffice) + "' and tb.BusinessCode='" + EscapeSqlText(BusinessCode) + "'";
 
             }
             else
             {
                 //表示管理员,系统管理员
-                SageIng = "Select count(*) T_count from t_b_terminal tb ";
-                SageIng += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                SageIng += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
-                SageIng += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
-                SageIng += "  where 1=1 and tb.TelFlag=1 ";
+                terminalQuery = "Select count(*) T_count from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_o_DealerTermainal td on td.TerminalCode=tb.TelCode";
+                terminalQuery += " left join t_b_Dealer te on te.DlerCode=td.DlerCode ";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 ";
             }
 
             // The count is returned under the column name T_count.
-            return SageIng;
+            return terminalQuery;
         }
         #endregion
     }

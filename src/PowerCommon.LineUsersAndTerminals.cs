@@ -18,85 +18,85 @@ namespace RalsaTec
         {
             // Each branch fully rebuilds the count SQL. The joins must stay in step with the list
             // SQL in getSearchLineTerminal, or the count will not match the number of rows listed.
-            string sqlUserQuery = "";
+            string lineQuery = "";
             // Role codes are compared as exact strings, so " 13" or "013" do not match and fall
             // through to the final else. That else gives the company-wide count with no scope
             // filter.
             if (roleCode == "13")
             {
-                sqlUserQuery = "Select count(*)T_count from t_b_Line tb ";
+                lineQuery = "Select count(*)T_count from t_b_Line tb ";
                 // Roles 13 and 12 are limited to one office. Putting the filter in the inner
                 // join's ON clause removes lines from other offices just as a WHERE condition
                 // would.
-                sqlUserQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + SqlText(userOffice) + "'";
-                sqlUserQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + SqlText(userOffice) + "'";
+                lineQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 // The line user and user joins are left joins, so a line with no t_B_LineUser row
                 // is still counted. A line with several line users is counted once per user.
-                sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
                 // "where 1=1" lets callers append more conditions that start with " and ...". Only
                 // lines with state=1 are counted.
-                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                lineQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else if (roleCode == "14")
             {
-                sqlUserQuery = "Select count(*)T_count from t_b_Line tb ";
-                sqlUserQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery = "Select count(*)T_count from t_b_Line tb ";
+                lineQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
                 // Role 14 is limited to the user's area through the area join.
-                sqlUserQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode and tc.areacode='" + SqlText(userAreaCode) + "'";
-                sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                lineQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode and tc.areacode='" + SqlText(userAreaCode) + "'";
+                lineQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else if (roleCode == "15" || roleCode == "16")
             {
-                sqlUserQuery = "Select count(*)T_count from t_b_Line tb ";
-                sqlUserQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
-                sqlUserQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery = "Select count(*)T_count from t_b_Line tb ";
+                lineQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
                 // Roles 15 and 16 share this branch, limited to the user's business line.
-                sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + SqlText(userBusLe) + "'";
-                sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                lineQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + SqlText(userBusLe) + "'";
+                lineQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
                 // Roles 17, 1, 20 and 27 get the same SQL as the final else: all state=1 lines
                 // with no office, area or hall condition.
-                sqlUserQuery = "Select count(*)T_count from t_b_Line tb ";
-                sqlUserQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
-                sqlUserQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                lineQuery = "Select count(*)T_count from t_b_Line tb ";
+                lineQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else if (roleCode == "12")
             {
-                sqlUserQuery = "Select count(*)T_count from t_b_Line tb ";
-                sqlUserQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + SqlText(userOffice) + "'";
-                sqlUserQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                lineQuery = "Select count(*)T_count from t_b_Line tb ";
+                lineQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + SqlText(userOffice) + "'";
+                lineQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else
             {
-                sqlUserQuery = "Select count(*)T_count from t_b_Line tb ";
-                sqlUserQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
-                sqlUserQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                lineQuery = "Select count(*)T_count from t_b_Line tb ";
+                lineQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             // userAreaCode, userOffice and the other scope values go through SqlText. C#
             // concatenation turns a null into nothing, so a null office or area code becomes the
             // literal ''.
-            return sqlUserQuery;
+            return lineQuery;
         }
 
         /// <summary>
@@ -274,72 +274,72 @@ namespace RalsaTec
         {
             // Returns the line list for a name search. Each row carries a rowindex numbered by
             // linecode, which callers can page on.
-            string sqlUserQuery = "";
+            string lineQuery = "";
             if (roleCode == "13")
             {
                 // The ORDER BY inside row_number only sets rowindex. Row order in the result is
                 // not guaranteed unless the caller adds its own ORDER BY.
-                sqlUserQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname from t_b_Line tb ";
-                sqlUserQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + SqlText(userOffice) + "'";
-                sqlUserQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname from t_b_Line tb ";
+                lineQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + SqlText(userOffice) + "'";
+                lineQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
                 // The name filter comes after "state=1" in the WHERE clause. It is a substring
                 // match, so an empty lineName lists every active line in scope.
-                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%"+SqlText(lineName)+"%'";
+                lineQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%"+SqlText(lineName)+"%'";
             }
             else if (roleCode == "14")
             {
-                sqlUserQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname from t_b_Line tb ";
-                sqlUserQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
-                sqlUserQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode and tc.areacode='" + SqlText(userAreaCode) + "'";
-                sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%"+SqlText(lineName)+"%'";
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname from t_b_Line tb ";
+                lineQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode and tc.areacode='" + SqlText(userAreaCode) + "'";
+                lineQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%"+SqlText(lineName)+"%'";
             }
             else if (roleCode == "15" || roleCode == "16")
             {
-                sqlUserQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname from t_b_Line tb ";
-                sqlUserQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
-                sqlUserQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + SqlText(userBusLe) + "'";
-                sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%" + SqlText(lineName) + "%'";
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname from t_b_Line tb ";
+                lineQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + SqlText(userBusLe) + "'";
+                lineQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%" + SqlText(lineName) + "%'";
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
-                sqlUserQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname from t_b_Line tb ";
-                sqlUserQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
-                sqlUserQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%" + SqlText(lineName) + "%'";
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname from t_b_Line tb ";
+                lineQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%" + SqlText(lineName) + "%'";
             }
             else if (roleCode == "12")
             {
-                sqlUserQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname from t_b_Line tb ";
-                sqlUserQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + SqlText(userOffice) + "'";
-                sqlUserQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%" + SqlText(lineName) + "%'";
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname from t_b_Line tb ";
+                lineQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + SqlText(userOffice) + "'";
+                lineQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%" + SqlText(lineName) + "%'";
             }
             else
             {
-                sqlUserQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname from t_b_Line tb ";
-                sqlUserQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
-                sqlUserQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                sqlUserQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                sqlUserQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                sqlUserQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%" + SqlText(lineName) + "%'";
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname from t_b_Line tb ";
+                lineQuery += " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery += " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery += " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery += " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery += " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery += " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1 and tb.linename like '%" + SqlText(lineName) + "%'";
             }
-            return sqlUserQuery;
+            return lineQuery;
         }
 
         /// <summary>
@@ -356,78 +356,78 @@ namespace RalsaTec
         {
             // Builds the terminal list SQL for the caller's scope. Any role code not listed below
             // returns the empty string, because this method has no final else.
-            string sqlUserQuery = "";
+            string terminalQuery = "";
             if (roleCode == "13")
             {
-                sqlUserQuery = "Select row_number() over(order by tb.TelCode) as rowindex,ta.areaname,tj.incname,tc.TelTypeName,tk.BusLeName,te.linecode,te.lineName,tv.ofcname,tb.TelCode,tb.TelAddress,tb.Telname,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
+                terminalQuery = "Select row_number() over(order by tb.TelCode) as rowindex,ta.areaname,tj.incname,tc.TelTypeName,tk.BusLeName,te.linecode,te.lineName,tv.ofcname,tb.TelCode,tb.TelAddress,tb.Telname,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
                 // This is the only inner join. Terminals whose type is missing or has state other
                 // than 1 are dropped. Every later join is a left join, so a terminal with no line
                 // or office still appears, with null names.
-                sqlUserQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
                 // A terminal linked to several lines in T_b_lineTemainal appears once per link,
                 // each with its own rowindex.
-                sqlUserQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
-                sqlUserQuery += " left join t_b_line te on te.lineCode=td.lineCode";
-                sqlUserQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
-                sqlUserQuery += " left join t_B_area ta on tv.areacode=ta.areacode";
-                sqlUserQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
+                terminalQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
+                terminalQuery += " left join t_b_line te on te.lineCode=td.lineCode";
+                terminalQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
+                terminalQuery += " left join t_B_area ta on tv.areacode=ta.areacode";
+                terminalQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
+                terminalQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
                 // Office scoping uses the terminal's own ofccode, not the office reached through
                 // its line.
-                sqlUserQuery += "  where 1=1 and tb.TelFlag=1 and tb.ofccode='" + SqlText(userOffice) + "' ";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 and tb.ofccode='" + SqlText(userOffice) + "' ";
             }
             else if (roleCode == "14")
             {
-                sqlUserQuery = "Select row_number() over(order by tb.TelCode) as rowindex,ta.areaname,tj.incname,tc.TelTypeName,tk.BusLeName,te.linecode,te.lineName,tv.ofcname,tb.TelCode,tb.TelAddress,tb.Telname,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
-                sqlUserQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                sqlUserQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
-                sqlUserQuery += " left join t_b_line te on te.lineCode=td.lineCode";
-                sqlUserQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
+                terminalQuery = "Select row_number() over(order by tb.TelCode) as rowindex,ta.areaname,tj.incname,tc.TelTypeName,tk.BusLeName,te.linecode,te.lineName,tv.ofcname,tb.TelCode,tb.TelAddress,tb.Telname,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
+                terminalQuery += " left join t_b_line te on te.lineCode=td.lineCode";
+                terminalQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
                 // For role 14 the area condition sits in the ON clause of an inner join, so
                 // terminals outside the area are dropped.
-                sqlUserQuery += " inner join t_B_area ta on tv.areacode=ta.areacode and ta.areacode='" + SqlText(userAreaCode) + "'";
-                sqlUserQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
-                sqlUserQuery += "  where 1=1 and tb.TelFlag=1 ";
+                terminalQuery += " inner join t_B_area ta on tv.areacode=ta.areacode and ta.areacode='" + SqlText(userAreaCode) + "'";
+                terminalQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
+                terminalQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 ";
             }
             else if (roleCode == "15" || roleCode == "16")
             {
-                sqlUserQuery = "Select row_number() over(order by tb.TelCode) as rowindex,ta.areaname,tj.incname,tc.TelTypeName,tk.BusLeName,te.linecode,te.lineName,tv.ofcname,tb.TelCode,tb.TelAddress,tb.Telname,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
-                sqlUserQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                sqlUserQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
-                sqlUserQuery += " left join t_b_line te on te.lineCode=td.lineCode";
-                sqlUserQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
-                sqlUserQuery += " left join t_B_area ta on tv.areacode=ta.areacode ";
-                sqlUserQuery += " inner join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + SqlText(userBusLe) + "'";
-                sqlUserQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
-                sqlUserQuery += "  where 1=1 and tb.TelFlag=1 ";
+                terminalQuery = "Select row_number() over(order by tb.TelCode) as rowindex,ta.areaname,tj.incname,tc.TelTypeName,tk.BusLeName,te.linecode,te.lineName,tv.ofcname,tb.TelCode,tb.TelAddress,tb.Telname,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
+                terminalQuery += " left join t_b_line te on te.lineCode=td.lineCode";
+                terminalQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
+                terminalQuery += " left join t_B_area ta on tv.areacode=ta.areacode ";
+                terminalQuery += " inner join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + SqlText(userBusLe) + "'";
+                terminalQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 ";
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
-                sqlUserQuery = "Select row_number() over(order by tb.TelCode) as rowindex,ta.areaname,tj.incname,tc.TelTypeName,tk.BusLeName,te.linecode,te.lineName,tv.ofcname,tb.TelCode,tb.TelAddress,tb.Telname,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
-                sqlUserQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                sqlUserQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
-                sqlUserQuery += " left join t_b_line te on te.lineCode=td.lineCode";
-                sqlUserQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
-                sqlUserQuery += " left join t_B_area ta on tv.areacode=ta.areacode ";
-                sqlUserQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
-                sqlUserQuery += "  where 1=1 and tb.TelFlag=1 ";
+                terminalQuery = "Select row_number() over(order by tb.TelCode) as rowindex,ta.areaname,tj.incname,tc.TelTypeName,tk.BusLeName,te.linecode,te.lineName,tv.ofcname,tb.TelCode,tb.TelAddress,tb.Telname,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
+                terminalQuery += " left join t_b_line te on te.lineCode=td.lineCode";
+                terminalQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
+                terminalQuery += " left join t_B_area ta on tv.areacode=ta.areacode ";
+                terminalQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
+                terminalQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 ";
             }
             else if (roleCode == "12")
             {
-                sqlUserQuery = "Select row_number() over(order by tb.TelCode) as rowindex,ta.areaname,tj.incname,tc.TelTypeName,tk.BusLeName,te.linecode,te.lineName,tv.ofcname,tb.TelCode,tb.TelAddress,tb.Telname,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
-                sqlUserQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                sqlUserQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
-                sqlUserQuery += " left join t_b_line te on te.lineCode=td.lineCode";
-                sqlUserQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
-                sqlUserQuery += " left join t_B_area ta on tv.areacode=ta.areacode";
-                sqlUserQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
+                terminalQuery = "Select row_number() over(order by tb.TelCode) as rowindex,ta.areaname,tj.incname,tc.TelTypeName,tk.BusLeName,te.linecode,te.lineName,tv.ofcname,tb.TelCode,tb.TelAddress,tb.Telname,tb.TelOther,tb.TelFlag from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
+                terminalQuery += " left join t_b_line te on te.lineCode=td.lineCode";
+                terminalQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
+                terminalQuery += " left join t_B_area ta on tv.areacode=ta.areacode";
+                terminalQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
+                terminalQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
                 // Role 12 is further limited to terminals whose BusinessCode equals usercode.
-                sqlUserQuery += "  where 1=1 and tb.TelFlag=1 and tb.ofccode='" + SqlText(userOffice) + "' and tb.BusinessCode='"+SqlText(usercode)+"'";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 and tb.ofccode='" + SqlText(userOffice) + "' and tb.BusinessCode='"+SqlText(usercode)+"'";
             }
-            return sqlUserQuery;
+            return terminalQuery;
         }
 
         /// <summary>
@@ -445,84 +445,84 @@ namespace RalsaTec
             // Builds the count that goes with getLineTerminalQuery. The joins and filters per role
             // must match that method so paging totals stay correct. Unlike the list method, this
             // one has a final else that gives the unscoped count.
-            string sqlUserQuery = "";
+            string terminalQuery = "";
             if (roleCode == "13")
             {
-                sqlUserQuery = "Select count(*) T_count from t_b_terminal tb ";
-                sqlUserQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery = "Select count(*) T_count from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
                 // Left joins to line links can multiply rows, so the count is of joined rows, not
                 // of distinct terminals.
-                sqlUserQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
-                sqlUserQuery += " left join t_b_line te on te.lineCode=td.lineCode";
-                sqlUserQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
-                sqlUserQuery += " left join t_B_area ta on tv.areacode=ta.areacode";
-                sqlUserQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
-                sqlUserQuery += "  where 1=1 and tb.TelFlag=1 and tb.ofccode='" + SqlText(userOffice) + "' ";
+                terminalQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
+                terminalQuery += " left join t_b_line te on te.lineCode=td.lineCode";
+                terminalQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
+                terminalQuery += " left join t_B_area ta on tv.areacode=ta.areacode";
+                terminalQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
+                terminalQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 and tb.ofccode='" + SqlText(userOffice) + "' ";
             }
             else if (roleCode == "14")
             {
-                sqlUserQuery = "Select count(*) T_count from t_b_terminal tb ";
-                sqlUserQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                sqlUserQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
-                sqlUserQuery += " left join t_b_line te on te.lineCode=td.lineCode";
-                sqlUserQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
-                sqlUserQuery += " inner join t_B_area ta on tv.areacode=ta.areacode and ta.areacode='" + SqlText(userAreaCode) + "'";
-                sqlUserQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
-                sqlUserQuery += "  where 1=1 and tb.TelFlag=1 ";
+                terminalQuery = "Select count(*) T_count from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
+                terminalQuery += " left join t_b_line te on te.lineCode=td.lineCode";
+                terminalQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
+                terminalQuery += " inner join t_B_area ta on tv.areacode=ta.areacode and ta.areacode='" + SqlText(userAreaCode) + "'";
+                terminalQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
+                terminalQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 ";
             }
             else if (roleCode == "15" || roleCode == "16")
             {
-                sqlUserQuery = "Select count(*) T_count from t_b_terminal tb ";
-                sqlUserQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                sqlUserQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
-                sqlUserQuery += " left join t_b_line te on te.lineCode=td.lineCode";
-                sqlUserQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
-                sqlUserQuery += " left join t_B_area ta on tv.areacode=ta.areacode ";
-                sqlUserQuery += " inner join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + SqlText(userBusLe) + "'";
-                sqlUserQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
-                sqlUserQuery += "  where 1=1 and tb.TelFlag=1 ";
+                terminalQuery = "Select count(*) T_count from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
+                terminalQuery += " left join t_b_line te on te.lineCode=td.lineCode";
+                terminalQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
+                terminalQuery += " left join t_B_area ta on tv.areacode=ta.areacode ";
+                terminalQuery += " inner join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + SqlText(userBusLe) + "'";
+                terminalQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 ";
             }
             else if (roleCode == "17" || roleCode == "1" || roleCode == "20" || roleCode == "27")
             {
-                sqlUserQuery = "Select count(*) T_count from t_b_terminal tb ";
-                sqlUserQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                sqlUserQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
-                sqlUserQuery += " left join t_b_line te on te.lineCode=td.lineCode";
-                sqlUserQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
-                sqlUserQuery += " left join t_B_area ta on tv.areacode=ta.areacode ";
-                sqlUserQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
-                sqlUserQuery += "  where 1=1 and tb.TelFlag=1 ";
+                terminalQuery = "Select count(*) T_count from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
+                terminalQuery += " left join t_b_line te on te.lineCode=td.lineCode";
+                terminalQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
+                terminalQuery += " left join t_B_area ta on tv.areacode=ta.areacode ";
+                terminalQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
+                terminalQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 ";
             }
             else if (roleCode == "12")
             {
-                sqlUserQuery = "Select count(*) T_count from t_b_terminal tb ";
-                sqlUserQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                sqlUserQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
-                sqlUserQuery += " left join t_b_line te on te.lineCode=td.lineCode";
-                sqlUserQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
-                sqlUserQuery += " left join t_B_area ta on tv.areacode=ta.areacode";
-                sqlUserQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
+                terminalQuery = "Select count(*) T_count from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
+                terminalQuery += " left join t_b_line te on te.lineCode=td.lineCode";
+                terminalQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
+                terminalQuery += " left join t_B_area ta on tv.areacode=ta.areacode";
+                terminalQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
+                terminalQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
                 // Role 12 counts only its own office's terminals with BusinessCode equal to
                 // usercode.
-                sqlUserQuery += "  where 1=1 and tb.TelFlag=1 and tb.ofccode='" + SqlText(userOffice) + "' and tb.BusinessCode='" + SqlText(usercode) + "'";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 and tb.ofccode='" + SqlText(userOffice) + "' and tb.BusinessCode='" + SqlText(usercode) + "'";
             }
             else
             {
-                sqlUserQuery = "Select count(*) T_count from t_b_terminal tb ";
-                sqlUserQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
-                sqlUserQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
-                sqlUserQuery += " left join t_b_line te on te.lineCode=td.lineCode";
-                sqlUserQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
-                sqlUserQuery += " left join t_B_area ta on tv.areacode=ta.areacode ";
-                sqlUserQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
-                sqlUserQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
-                sqlUserQuery += "  where 1=1 and tb.TelFlag=1 ";
+                terminalQuery = "Select count(*) T_count from t_b_terminal tb ";
+                terminalQuery += " inner join  t_b_TerminalType tc on tb.TelTypeCode=tc.TelTypeCode and tc.state=1";
+                terminalQuery += " left join T_b_lineTemainal td on td.TelCode=tb.TelCode";
+                terminalQuery += " left join t_b_line te on te.lineCode=td.lineCode";
+                terminalQuery += " left join t_b_office tv on tv.ofcCode=te.ofcCode ";
+                terminalQuery += " left join t_B_area ta on tv.areacode=ta.areacode ";
+                terminalQuery += " left join  t_b_BusinessSalle tk on ta.BusLeCode=tk.BusLeCode ";
+                terminalQuery += " left join t_b_inc tj on tk.inccode=tj.inccode ";
+                terminalQuery += "  where 1=1 and tb.TelFlag=1 ";
             }
-            return sqlUserQuery;
+            return terminalQuery;
         }
 
     }

@@ -285,90 +285,90 @@ namespace RalsaTec
         /// <returns>线路SQL语句</returns>
         public static string getLineQuery(string roleCode, string userAreaCode, string userIncCode, string userBusLe, string userOffice)
         {
-            string officeQuery = "";
+            string lineQuery = "";
             if (roleCode == "13") //营业厅助理
             {
                 // rowindex follows linecode order, not creation date, so paging over lines is
                 // stable by code.
-                officeQuery = "Select row_number() over(order by tb.linecode) as rowindex,"
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex,"
                 + " tb.linecode,tb.lineName,tb.createDate,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
                 + " from t_b_Line tb ";
                 // For roles 13 and 12 the limit goes on the office join, so only lines of the
                 // user's own office remain.
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + EscapeSqlLiteral(userOffice) + "'";
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + EscapeSqlLiteral(userOffice) + "'";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 // Each line joins once per entry in t_B_LineUser. A line with two assigned users
                 // returns two rows, and a line with none is left out.
-                officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
                 // Only lines with state '1' are listed. Callers append further " and ..."
                 // conditions after this.
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
+                lineQuery = lineQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
             }
             else if (roleCode == "14") //小区LIM
             {
-                officeQuery = "Select row_number() over(order by tb.linecode) as rowindex,"
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex,"
                     + " tb.linecode,tb.lineName,tb.createDate,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
                     + " from t_b_Line tb ";
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
                 // For role 14 the limit is the user's area, applied on the area join.
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode and tc.areacode='" + EscapeSqlLiteral(userAreaCode) + "'";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode and tc.areacode='" + EscapeSqlLiteral(userAreaCode) + "'";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
             }
             else if (roleCode == "15" || roleCode == "16") //营业区LIM/营业区长
             {
-                officeQuery = "Select row_number() over(order by tb.linecode) as rowindex,"
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex,"
                 + " tb.linecode,tb.lineName,tb.createDate,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
                 + " from t_b_Line tb ";
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlLiteral(userBusLe) + "'";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlLiteral(userBusLe) + "'";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
             }
             else if (roleCode == "17" || roleCode == "1" ||roleCode == "20" || roleCode == "27")
             {
-                officeQuery = "Select row_number() over(order by tb.linecode) as rowindex,"
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex,"
                 + " tb.linecode,tb.lineName,tb.createDate,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
                 + " from t_b_Line tb ";
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
             }
             else if (roleCode == "12") //渠道
             {
-                officeQuery = "Select row_number() over(order by tb.linecode) as rowindex,"
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex,"
                 + " tb.linecode,tb.lineName,tb.createDate,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
                 + " from t_b_Line tb ";
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + EscapeSqlLiteral(userOffice) + "'";
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + EscapeSqlLiteral(userOffice) + "'";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
             }
             else
             {
-                officeQuery = "Select row_number() over(order by tb.linecode) as rowindex,"
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex,"
                     + " tb.linecode,tb.lineName,tb.createDate,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
                     + " from t_b_Line tb ";
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
             }
 
-            return officeQuery;
+            return lineQuery;
         }
 
         /// <summary>
@@ -382,72 +382,72 @@ namespace RalsaTec
         /// <returns>线路数量SQL语句</returns>
         public static string getCountLineQuery(string roleCode, string userAreaCode, string userIncCode, string userBusLe, string userOffice)
         {
-            string officeQuery = "";
+            string lineQuery = "";
             if (roleCode == "13") //营业厅助理
             {
-                officeQuery = "Select count(*)T_count from t_b_Line tb ";
+                lineQuery = "Select count(*)T_count from t_b_Line tb ";
                 // Uses the same office limit as the list query for role 13.
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + EscapeSqlLiteral(userOffice) + "'";
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + EscapeSqlLiteral(userOffice) + "'";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
             }
             else if (roleCode == "14") //小区LIM
             {
 
-                officeQuery = "Select count(*)T_count from t_b_Line tb ";
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode and tc.areacode='" + EscapeSqlLiteral(userAreaCode) + "'";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
+                lineQuery = "Select count(*)T_count from t_b_Line tb ";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode and tc.areacode='" + EscapeSqlLiteral(userAreaCode) + "'";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
 
             }
             else if (roleCode == "15" || roleCode == "16") //营业区LIM/营业区长
             {
-                officeQuery = "Select count(*)T_count from t_b_Line tb ";
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlLiteral(userBusLe) + "'";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
+                lineQuery = "Select count(*)T_count from t_b_Line tb ";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlLiteral(userBusLe) + "'";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
             }
             else if (roleCode == "17" || roleCode == "1" ||roleCode == "20" || roleCode == "27")
             {
-                officeQuery = "Select count(*)T_count from t_b_Line tb ";
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
+                lineQuery = "Select count(*)T_count from t_b_Line tb ";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
             }
             else if (roleCode == "12") //渠道
             {
-                officeQuery = "Select count(*)T_count from t_b_Line tb ";
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + EscapeSqlLiteral(userOffice) + "'";
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
+                lineQuery = "Select count(*)T_count from t_b_Line tb ";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + EscapeSqlLiteral(userOffice) + "'";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
             }
             else
             {
-                officeQuery = "Select count(*)T_count from t_b_Line tb ";
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                officeQuery = officeQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
+                lineQuery = "Select count(*)T_count from t_b_Line tb ";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " inner join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " inner join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state = '1'";
             }
 
-            return officeQuery;
+            return lineQuery;
         }
 
         /// <summary>
@@ -461,79 +461,79 @@ namespace RalsaTec
         /// <returns>线路用户SQL语句</returns>
         public static string getLineUserQuery(string roleCode, string userAreaCode, string userIncCode, string userBusLe, string userOffice)
         {
-            string officeQuery = "";
+            string lineQuery = "";
             if (roleCode == "13") //营业厅助理
             {
-                officeQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
                 + " from t_b_Line tb ";
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + EscapeSqlLiteral(userOffice) + "'";
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + EscapeSqlLiteral(userOffice) + "'";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
                 // The left joins to t_B_LineUser and t_B_user keep a line with no line user, with
                 // null user columns.
-                officeQuery = officeQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                lineQuery = lineQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else if (roleCode == "14") //小区LIM
             {
-                officeQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
                 + " from t_b_Line tb ";
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
                 // Area limit for role 14, applied on the area join.
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode and tc.areacode='" + EscapeSqlLiteral(userAreaCode) + "'";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                officeQuery = officeQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode and tc.areacode='" + EscapeSqlLiteral(userAreaCode) + "'";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else if (roleCode == "15" || roleCode == "16") //营业区LIM/营业区长
             {
-                officeQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
                 + " from t_b_Line tb ";
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlLiteral(userBusLe) + "'";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                officeQuery = officeQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode and tk.BusLeCode='" + EscapeSqlLiteral(userBusLe) + "'";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else if (roleCode == "17" || roleCode == "1" ||roleCode == "20" || roleCode == "27")
             {
-                officeQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
                 + " from t_b_Line tb ";
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                officeQuery = officeQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else if (roleCode == "12") //渠道
             {
-                officeQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
                 + " from t_b_Line tb ";
                 // Office limit for role 12, applied the same way as for role 13.
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + EscapeSqlLiteral(userOffice) + "'";
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                officeQuery = officeQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode and te.ofcCode='" + EscapeSqlLiteral(userOffice) + "'";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
             else
             {
-                officeQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
+                lineQuery = "Select row_number() over(order by tb.linecode) as rowindex, tb.linecode,tb.lineName,tk.BusLeName,ti.incname,tu.realname,te.ofcname,tb.other,tb.state,tu.Userphoto,tc.areaname"
                     + " from t_b_Line tb ";
-                officeQuery = officeQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
-                officeQuery = officeQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
-                officeQuery = officeQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
-                officeQuery = officeQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
-                officeQuery = officeQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
-                officeQuery = officeQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
+                lineQuery = lineQuery + " inner join t_b_office te on tb.ofcCode=te.ofcCode ";
+                lineQuery = lineQuery + " inner join  t_b_Area tc on te.areacode=tc.areacode ";
+                lineQuery = lineQuery + " inner join  t_b_BusinessSalle tk on tc.BusLeCode=tk.BusLeCode ";
+                lineQuery = lineQuery + " inner join t_b_inc ti on tk.inccode=ti.inccode ";
+                lineQuery = lineQuery + " left join t_B_LineUser tp on tp.linecode=tb.linecode ";
+                lineQuery = lineQuery + " left join t_B_user tu on tp.usercode=tu.username where 1=1 and tb.state=1";
             }
 
-            return officeQuery;
+            return lineQuery;
         }
     }
 }
