@@ -447,14 +447,12 @@ namespace RalsaTec
             ArrayList sqlArray = new ArrayList();
             // This statement must run before the insert. Removing the user's old rows first leaves
             // exactly one row per userCode holding the newest login time.
-            string sql = "delete t_b_LoginDate where userCode='" + EscapeSqlValue(userCode) + "'";
             // The list order is the order the statements are meant to run: the delete at index 0,
             // then the insert at index 1.
-            sqlArray.Add(sql);
+            sqlArray.Add("delete t_b_LoginDate where userCode='" + EscapeSqlValue(userCode) + "'");
             // The time comes from getdate(), the database server's clock, not the application
             // server's clock.
-            string str2 = "insert into t_b_LoginDate(userCode,lastLogin) values('" + EscapeSqlValue(userCode) + "',getdate())";
-            sqlArray.Add(str2);
+            sqlArray.Add("insert into t_b_LoginDate(userCode,lastLogin) values('" + EscapeSqlValue(userCode) + "',getdate())");
             return sqlArray;
         }
         #endregion
