@@ -42,11 +42,9 @@ namespace RalsaTec
                             string tmpkey = tmpArr[i];
                             UserInfo model = (UserInfo)hsTable[tmpkey];
                             TimeSpan nowTime = new TimeSpan(DateTime.Now.Ticks);
-                            TimeSpan useTime = new TimeSpan(DateTime.Parse(model.LastLoginDate.ToString()).Ticks);
-                            TimeSpan twoTimes = nowTime.Subtract(useTime).Duration();
-                            // The whole gap in minutes is compared with 20.
-                            int minutes = (int)twoTimes.TotalMinutes;
-                            if (minutes >= 20)
+                            TimeSpan loginTime = new TimeSpan(DateTime.Parse(model.LastLoginDate).Ticks);
+                            TimeSpan elapsed = nowTime.Subtract(loginTime).Duration();
+                            if (elapsed.TotalMinutes >= 20)
                             {
                                 hsTable.Remove(tmpkey);
                             }
