@@ -33,16 +33,16 @@ namespace RalsaTec
             string dealerXML = "";
             string benpinXML = "";
             string jingpinXML = "";
-            string nowTime = "1900-01-01 00:00:00";
+            string lastSynTime = "1900-01-01 00:00:00";
             XmlNodeList xmList;
             try
             {
                 // The first child of the first node must hold the client's last sync time; any
                 // missing node ends the call with "02".
                 xmList = nodeList[0].ChildNodes;
-                nowTime = xmList[0].InnerText;
+                lastSynTime = xmList[0].InnerText;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return "02";//根据传输数据不能完成同步请求
             }
@@ -68,8 +68,7 @@ namespace RalsaTec
 
             }
 
-            DataSet ds;
-            ds = AosySql.ExecuteforDataSet(query);
+            DataSet ds = AosySql.ExecuteforDataSet(query);
             if (ds != null)
             {
                 XmlNodeList linenodes = nodeList[0].SelectNodes("lineInfo");
@@ -82,7 +81,7 @@ namespace RalsaTec
                     {
                         // The client's timestamp is parsed again per item; a value DateTime.Parse
                         // cannot read throws here rather than returning "02".
-                        if (DateTime.Compare(DateTime.Parse(tmpLineDrs[0]["createDate"].ToString()), DateTime.Parse(nowTime)) > 0)
+                        if (DateTime.Compare(DateTime.Parse(tmpLineDrs[0]["createDate"].ToString()), DateTime.Parse(lastSynTime)) > 0)
                         {
                             lineXML = lineXML + "<lineInfo><SynId>" + SecurityElement.Escape(tmpLineDrs[0]["linecode"].ToString().Trim()) +
                              "</SynId><SynType>2</SynType><SynName>" + SecurityElement.Escape(tmpLineDrs[0]["lineName"].ToString().Trim()) +
@@ -117,7 +116,7 @@ namespace RalsaTec
                     DataRow[] tmpTerminalDrs = ds.Tables[1].Select("TelTypeCode='" + FilterLiteral(terminalnodes[i].InnerText) + "'");
                     if (tmpTerminalDrs != null && tmpTerminalDrs.Length > 0)
                     {
-                        if (DateTime.Compare(DateTime.Parse(tmpTerminalDrs[0]["createDate"].ToString()), DateTime.Parse(nowTime)) > 0)
+                        if (DateTime.Compare(DateTime.Parse(tmpTerminalDrs[0]["createDate"].ToString()), DateTime.Parse(lastSynTime)) > 0)
                         {
                             TelTypeXML = TelTypeXML + "<terminalTypeInfo><SynId>" + SecurityElement.Escape(tmpTerminalDrs[0]["TelTypeCode"].ToString().Trim()) +
                              "</SynId><SynType>2</SynType><SynName>" + SecurityElement.Escape(tmpTerminalDrs[0]["TelTypeName"].ToString().Trim()) +
@@ -146,7 +145,7 @@ namespace RalsaTec
                     DataRow[] tmpDealerDrs = ds.Tables[2].Select("DlerCode='" + FilterLiteral(dealernodes[i].InnerText) + "'");
                     if (tmpDealerDrs != null && tmpDealerDrs.Length > 0)
                     {
-                        if (DateTime.Compare(DateTime.Parse(tmpDealerDrs[0]["createDate"].ToString()), DateTime.Parse(nowTime)) > 0)
+                        if (DateTime.Compare(DateTime.Parse(tmpDealerDrs[0]["createDate"].ToString()), DateTime.Parse(lastSynTime)) > 0)
                         {
                             dealerXML = dealerXML + "<dealerInfo><SynId>" + SecurityElement.Escape(tmpDealerDrs[0]["DlerCode"].ToString().Trim()) +
                              "</SynId><SynType>2</SynType><SynName>" + SecurityElement.Escape(tmpDealerDrs[0]["DlerName"].ToString().Trim()) +
@@ -176,7 +175,7 @@ namespace RalsaTec
                     DataRow[] tmpBenpinDrs = ds.Tables[3].Select("ProductCode='" + FilterLiteral(benpinnodes[i].InnerText) + "'");
                     if (tmpBenpinDrs != null && tmpBenpinDrs.Length > 0)
                     {
-                        if (!tmpBenpinDrs[0].IsNull("createDate") && DateTime.Compare(DateTime.Parse(tmpBenpinDrs[0]["createDate"].ToString()), DateTime.Parse(nowTime)) > 0)
+                        if (!tmpBenpinDrs[0].IsNull("createDate") && DateTime.Compare(DateTime.Parse(tmpBenpinDrs[0]["createDate"].ToString()), DateTime.Parse(lastSynTime)) > 0)
                         {
                             benpinXML = benpinXML + "<benpin><SynId>" + SecurityElement.Escape(tmpBenpinDrs[0]["ProductCode"].ToString().Trim()) +
                              "</SynId><SynType>2</SynType><SynName>" + SecurityElement.Escape(tmpBenpinDrs[0]["ProductName"].ToString().Trim()) +
@@ -205,7 +204,7 @@ namespace RalsaTec
                     DataRow[] tmpJingpinDrs = ds.Tables[4].Select("VieId='" + FilterLiteral(jingpinnodes[i].InnerText) + "'");
                     if (tmpJingpinDrs != null && tmpJingpinDrs.Length > 0)
                     {
-                        if (!tmpJingpinDrs[0].IsNull("createDate") && DateTime.Compare(DateTime.Parse(tmpJingpinDrs[0]["createDate"].ToString()), DateTime.Parse(nowTime)) > 0)
+                        if (!tmpJingpinDrs[0].IsNull("createDate") && DateTime.Compare(DateTime.Parse(tmpJingpinDrs[0]["createDate"].ToString()), DateTime.Parse(lastSynTime)) > 0)
                         {
                             jingpinXML = jingpinXML + "<jingpin><SynId>" + SecurityElement.Escape(tmpJingpinDrs[0]["VieId"].ToString().Trim()) +
                              "</SynId><SynType>2</SynType><SynName>" + SecurityElement.Escape(tmpJingpinDrs[0]["ProductName"].ToString().Trim()) +
