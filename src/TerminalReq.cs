@@ -54,9 +54,7 @@ namespace RalsaTec
                 sqllist.Add(string.Format("insert into T_o_DealerTermainal(DlerCode,TerminalCode) values ('{0}','{1}')", SqlText(DealerCode), TelCode));
                 sqllist.Add(string.Format("insert into T_b_LineTemainal(LineCode,TelCode) values ('{0}','{1}')", SqlText(LineCode), TelCode));
 
-                int result = AosySql.ExecuteListSQL(sqllist);
-
-                return result.ToString();
+                return AosySql.ExecuteListSQL(sqllist).ToString();
 
             }
             catch (Exception)
@@ -143,9 +141,7 @@ namespace RalsaTec
                 sqllist.Add(string.Format(@"update T_o_DealerTermainal set DlerCode = '{0}' where TerminalCode = '{1}'", SqlText(DealerCode), SqlText(TelCode)));
                 sqllist.Add(string.Format(@"update T_b_LineTemainal set LineCode = '{0}' where TelCode = '{1}'", SqlText(LineCode), SqlText(TelCode)));
 
-                int result = AosySql.ExecuteListSQL(sqllist);
-
-                return result.ToString();
+                return AosySql.ExecuteListSQL(sqllist).ToString();
 
             }
             catch (Exception)
@@ -328,8 +324,7 @@ namespace RalsaTec
                     string Sql_UpdateTer = "update t_b_terminal set KeyUser='{0}',KeyUserTel='{1}',KeyTel='{2}',keyQQ='{3}',KeYEmail='{4}',keyBirthday='{5}',keyDuty='{6}' where TelCode = '{7}'";
                     sql = string.Format(Sql_UpdateTer, SqlText(TelLMName), SqlText(TelLMHandSet), SqlText(TelLMtel), SqlText(TelLMQQ), SqlText(TelLMEmail), SqlText(TelLMBirthday), SqlText(TelLMDuty), SqlText(telCode));
                 }
-                bool result = AosySql.ExecuteforBool(sql);
-                if (result)
+                if (AosySql.ExecuteforBool(sql))
                 {
                     return "<SysCode>" + SecurityElement.Escape(SysCode) + "</SysCode>";
                 }
@@ -431,10 +426,10 @@ namespace RalsaTec
 
                 if (_sqlList.Count > 0)
                 {
-                    int ischeck = AosySql.ExecuteListSQL(_sqlList);
-                    if (ischeck > 0)
+                    int rows = AosySql.ExecuteListSQL(_sqlList);
+                    if (rows > 0)
                     {
-                        return "<productID>" + ischeck + "</productID>";
+                        return "<productID>" + rows + "</productID>";
                     }
                     else
                     {
@@ -472,9 +467,7 @@ namespace RalsaTec
 
                     string sql = "delete from t_o_terminalProduct where id = '" + id + "'";
 
-                    bool result = AosySql.ExecuteforBool(sql);
-
-                    if (result)
+                    if (AosySql.ExecuteforBool(sql))
                     {
                         return "<productID>" + id + "</productID>";
                     }
