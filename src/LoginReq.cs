@@ -21,8 +21,7 @@ namespace RalsaTec
         public static UserInfo CheckUserInfo(XmlNodeList nodeList)
         {
             UserInfo model = new UserInfo();
-            INIFile _file = new INIFile();
-            string Version = _file.IniReadValue("Version", "Version");
+            string Version = new INIFile().IniReadValue("Version", "Version");
 
             string userName = ""; string userPwd = ""; string Imei = ""; string _version = "";
             try

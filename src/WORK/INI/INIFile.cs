@@ -57,7 +57,7 @@ namespace WORK.INI
             // including the terminator.
             StringBuilder temp = new StringBuilder(255);
             // A missing section or key yields the empty default, not null.
-            int i = GetPrivateProfileString(Section, Key, "", temp, 255, this.path);
+            GetPrivateProfileString(Section, Key, "", temp, 255, this.path);
             return temp.ToString();
         }
     }
