@@ -438,7 +438,7 @@ namespace RalsaTec
 
         #region 在线用户登录SQL方法
         /// <summary>
-        /// 1在线用户登录SQL方法
+        /// 在线用户登录SQL方法
         /// </summary>
         /// <param name="userCode">用户编码</param>
         /// <returns></returns>
